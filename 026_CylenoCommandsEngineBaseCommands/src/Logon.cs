@@ -9,7 +9,7 @@ namespace Cyleno.Commands.Engine.BaseCommands
     /// Command step that logs on as the configured account on Execute and ends that identity on
     /// Dispose.
     /// </summary>
-    public sealed class Logon : ICommandAction
+    public sealed class Logon : ICommandAction, System.IDisposable
     {
         private readonly ILogonConfig _machineConfig;
 
