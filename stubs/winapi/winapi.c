@@ -10,12 +10,15 @@
  * State: plain files under the folder $WINAPI_STUB_ROOT (default /tmp/winapi-stub):
  *   products       ProductCode|UpgradeCode|Property=Value|...   installed MSI products
  *                  (MsiGetProductInfo reads the Property=Value fields: VersionString, ProductName, ...)
+ *   (a package)    an .msi file here is text, one Property=Value a line: ProductCode, UpgradeCode,
+ *                  ProductVersion, ProductName, optional Reboot=1 and Fail=<error code>
  *   components     ProductCode|ComponentId|KeyPath              component key paths
  *   patches        ProductCode|PatchCode|Transforms             applied patches
  *   services       Name|State|ProcessId|StartType               State: 1 stopped, 4 running, ...
  *   events/NAME    a named event exists when its file does; SetEvent writes "set" into it
  *   pending_moves  Source|Destination                           MoveFileEx delayed until reboot
  *   osversion      Major Minor Build ProductType                default "10 0 19045 1"
+ *   volumes        MountPoint|\\?\Volume{GUID}\                 volume names of mount points
  *   devices        InstanceId|HardwareId;HardwareId...|OemInf[|reboot]   present devices
  *   infs           one OEM INF name a line (oem5.inf)           driver packages in the store
  *   msi.log        lines written by MsiProcessMessage and RPCProxyCaller WriteLog/MessageBoxShow
@@ -43,6 +46,7 @@ typedef uint16_t WCHAR;
 #define ERROR_INVALID_DATA 13
 #define ERROR_INVALID_PARAMETER 87
 #define ERROR_INSUFFICIENT_BUFFER 122
+#define ERROR_FILENAME_EXCED_RANGE 206
 #define ERROR_INVALID_LEVEL 124
 #define ERROR_MOD_NOT_FOUND 126
 #define ERROR_ALREADY_EXISTS 183
@@ -369,6 +373,7 @@ uint32_t MsiEnumRelatedProductsW(const WCHAR *upgrade, uint32_t reserved, uint32
 struct record {
     uint32_t count;
     char **fields;
+    int package; /* a package handle: field 0 is the package path */
 };
 static struct record *records[1024];
 
@@ -420,6 +425,99 @@ uint32_t MsiCloseHandle(uint32_t h)
     free(r);
     records[h - 1] = NULL;
     return 0;
+}
+
+/* Reads Property=Value from a package file: 1 found, 0 not there, -1 no readable package. */
+static int package_value(const char *path, const char *prop, char *out, size_t size)
+{
+    char line[2048];
+    size_t n = strlen(prop);
+    int found = 0;
+    FILE *fp = fopen(path, "r");
+    if (!fp)
+        return -1;
+    while (!found && fgets(line, sizeof line, fp)) {
+        line[strcspn(line, "\r\n")] = 0;
+        if ((found = !strncmp(line, prop, n) && line[n] == '='))
+            snprintf(out, size, "%s", line + n + 1);
+    }
+    fclose(fp);
+    if (!found && size)
+        *out = 0;
+    return found;
+}
+
+/* ERROR_INSTALL_PACKAGE_OPEN_FAILED (1619) when the package can't be read. */
+uint32_t MsiOpenPackageExW(const WCHAR *path, uint32_t options, uint32_t *product)
+{
+    char *p = unix_path(w2u(path)), value[8];
+    if (package_value(p, "ProductCode", value, sizeof value) < 0 || !(*product = MsiCreateRecord(0))) {
+        free(p);
+        return 1619;
+    }
+    records[*product - 1]->fields[0] = p;
+    records[*product - 1]->package = 1;
+    return 0;
+}
+
+/* An unknown property gives "", as for a package that doesn't set it. */
+uint32_t MsiGetProductPropertyW(uint32_t h, const WCHAR *property, WCHAR *buf, uint32_t *len)
+{
+    struct record *r = get_record(h);
+    char value[2048], *prop = w2u(property);
+    if (!r || !r->package) {
+        free(prop);
+        return ERROR_INVALID_HANDLE;
+    }
+    package_value(r->fields[0], prop, value, sizeof value);
+    free(prop);
+    return copy_out(value, buf, len);
+}
+
+/* Installs as the package says: its products line (replacing one with the same code); 3010 when
+   it says Reboot=1; its Fail= code without installing. */
+uint32_t MsiInstallProductW(const WCHAR *path, const WCHAR *command_line)
+{
+    char *p = unix_path(w2u(path)), code[64], upgrade[64], version[64], name[512], value[16];
+    uint32_t rc = 1619;
+    if (package_value(p, "ProductCode", code, sizeof code) > 0) {
+        package_value(p, "Fail", value, sizeof value);
+        rc = atoi(value);
+        if (!rc) {
+            package_value(p, "UpgradeCode", upgrade, sizeof upgrade);
+            package_value(p, "ProductVersion", version, sizeof version);
+            package_value(p, "ProductName", name, sizeof name);
+            remove_line("products", code);
+            append_line("products", "%s|%s|VersionString=%s|ProductName=%s|LocalPackage=%s", code, upgrade, version, name, p);
+            package_value(p, "Reboot", value, sizeof value);
+            rc = atoi(value) ? 3010 : 0;
+        }
+    }
+    free(p);
+    return rc;
+}
+
+/* Only removal (INSTALLSTATE_ABSENT, 2): the products line and its components and patches go;
+   3010 when its package says Reboot=1. */
+uint32_t MsiConfigureProductW(const WCHAR *product, int level, int state)
+{
+    char line[2048], *f[64], *code = w2u(product), value[16] = "", package[2048] = "";
+    int n = find_line("products", 0, code, NULL, line, sizeof line, f, 64);
+    uint32_t rc = ERROR_UNKNOWN_PRODUCT;
+    for (int i = 2; i < n; i++)
+        if (!strncmp(f[i], "LocalPackage=", 13))
+            snprintf(package, sizeof package, "%s", f[i] + 13);
+    if (n && state != 2)
+        rc = ERROR_INVALID_PARAMETER;
+    else if (n) {
+        remove_line("products", code);
+        remove_line("components", code);
+        remove_line("patches", code);
+        package_value(package, "Reboot", value, sizeof value);
+        rc = atoi(value) ? 3010 : 0;
+    }
+    free(code);
+    return rc;
 }
 
 /* Logs field 0 of the record; message box types (below INSTALLMESSAGE_INFO) get the default button. */
@@ -570,6 +668,24 @@ BOOL MoveFileExW(const WCHAR *src, const WCHAR *dst, uint32_t flags)
     free(s);
     free(d);
     return ok;
+}
+
+/* The volume name recorded for a mount point in volumes. */
+BOOL GetVolumeNameForVolumeMountPointW(const WCHAR *mount_point, WCHAR *name, int length)
+{
+    char line[2048], *f[2], *m = w2u(mount_point);
+    int found = find_line("volumes", 0, m, NULL, line, sizeof line, f, 2) == 2;
+    free(m);
+    if (!found) {
+        errno = ERROR_FILE_NOT_FOUND;
+        return 0;
+    }
+    if (wlen(f[1]) >= (size_t)length) {
+        errno = ERROR_FILENAME_EXCED_RANGE;
+        return 0;
+    }
+    u2w(f[1], name, length);
+    return 1;
 }
 
 /* No Windows DLL loads here: a missing file fails as on Windows, an existing one as not loadable. */
