@@ -9,6 +9,11 @@ namespace Cyleno.Backup.Common
         private readonly List<IDisposable> m_items;
         private readonly bool m_ignoreErrors;
 
+        public CDisposableList()
+            : this(4, false)
+        {
+        }
+
         public CDisposableList(int capacity, bool ignoreErrors)
         {
             m_items = new List<IDisposable>(capacity);
