@@ -66,6 +66,7 @@ namespace Cyleno.Backup.Common.Wizard
         private bool _backwardDisallowed;
         private bool _finishDisallowed;
         private EPassType _passType = EPassType.PASSTYPE_NEXT;
+        private string _nextText = "&Next >";
 
         public WizardCtrl()
         {
@@ -86,7 +87,6 @@ namespace Cyleno.Backup.Common.Wizard
             _header.BackColor = SystemColors.Window;
 
             _btnBack.Text = "< &Previous";
-            _btnNext.Text = "&Next >";
             _btnFinish.Text = "&Finish";
             _btnCancel.Text = "Cancel";
             _btnBack.Click += (s, e) => TryChangePage(_current - 1);
@@ -118,8 +118,8 @@ namespace Cyleno.Backup.Common.Wizard
 
         public string NextButtonText
         {
-            get { return _btnNext.Text; }
-            set { _btnNext.Text = value; }
+            get { return _nextText; }
+            set { _nextText = value; UpdateButtons(); }
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
@@ -218,14 +218,10 @@ namespace Cyleno.Backup.Common.Wizard
         {
             _btnBack.Enabled = !_blocked && !_backwardDisallowed && _current > 0;
             _btnNext.Enabled = !_blocked && (!IsLastPage || (_passType == EPassType.PASSTYPE_NEXT && !_finishDisallowed));
-            _btnNext.Text = IsLastPage && _passType == EPassType.PASSTYPE_NEXT ? "&Finish" : NextText;
+            _btnNext.Text = IsLastPage && _passType == EPassType.PASSTYPE_NEXT ? "&Finish" : _nextText;
             _btnFinish.Visible = _passType == EPassType.PASSTYPE_OK;
             _btnFinish.Enabled = !_blocked && IsLastPage && !_finishDisallowed;
             _btnCancel.Enabled = !_blocked;
         }
-
-        private string _nextText = "&Next >";
-
-        private string NextText => _nextText;
     }
 }
