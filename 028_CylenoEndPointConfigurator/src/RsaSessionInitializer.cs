@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 using Cyleno.Backup.Common;
+using Cyleno.Backup.Common.Annotations;
 
 namespace Cyleno.EndPoint.Configurator
 {

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading;
 using Cyleno.Backup.Common;
+using Cyleno.Backup.Common.Annotations;
 using Cyleno.Backup.Core;
 using Cyleno.Backup.Core.Common;
 using Cyleno.Backup.DBManager;
