@@ -79,7 +79,8 @@ namespace HotFix
             Win2012,
             Win81,
             Win2012r2,
-            Greater = Win2012r2 + 1
+            Greater = Win2012r2 + 1,
+            LAST_OS_VERSION = Greater
         }
 
         public static OSVersion GetOSVersion()
@@ -386,7 +387,41 @@ namespace HotFix
             pefStep             = 0x0100,   /// Used to pass the 'step' value, i.e. which file is being deployed etc.
             pefRebootRequired   = 0x0200,
             pefMBCustom         = 0x0400,   /// Need to specify the custom button placement and the message box icon in the constructor
-            pefDefferedMsg      = 0x0800
+            pefDefferedMsg      = 0x0800,
+
+            // The names the operations and the wizard's handlers use, each the pef* value the
+            // handler of HotfixFormB treats it as.
+            None                = 0,
+            ProgressValue       = pefValue,
+            ProgressMax         = pefMaxValue,
+            PROGRESS_TOTAL      = pefMaxValue,
+            Message             = pefText,
+            Info                = pefText,
+            Progress            = pefIncreaseValue,
+            Undo                = pefDecreaseValue,
+            ForceGotoNext       = pefNext,
+            ForceClose          = pefExit,
+            Abort               = pefExit,
+            ThrowException      = pefExit,
+            OperationAborted    = pefExit,
+            OperationCancelled  = pefExit,
+            Quit                = pefExit,
+            ErrorMessage        = pefMB,
+            Error               = pefMB,
+            ProgressStep        = pefStep,
+            RebootRequired      = pefRebootRequired,
+            IsRebootNeeded      = pefRebootRequired,
+            RebootScheduled     = pefRebootRequired,
+            OsUpdatePackageNeedsReboot = pefRebootRequired,
+            MessageBox          = pefMBCustom,
+            MbCustom            = pefMBCustom,
+            PEF_MESSAGEBOX      = pefMBCustom,
+            SetCustomMessageBoxStrings = pefMBCustom,
+            RequestConfirmation = pefMBCustom,
+            DefferedMessage     = pefDefferedMsg,
+            DferrdMsg           = pefDefferedMsg,
+            ShowDeffered        = pefDefferedMsg,
+            OsUpdatePackageDeferredMessage = pefDefferedMsg
         }
 
         #endregion
