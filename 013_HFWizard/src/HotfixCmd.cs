@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using HotFixOperation.HotFix;
+using HotFix;
 
 using Cyleno.HotFix.Dialogs;
 
 namespace HFWizard
 {
-   class HotfixCmd : HotfixForm
+   class HotfixCmd : HotfixFormB
    {
       #region Private members
 
@@ -31,7 +31,7 @@ namespace HFWizard
          _mSettings = settings;
          // Dialogs report through this class's overrides, so their prompts go to the log instead
          // of the screen.
-         m_dialogs.SetDialogData(_mSettings.Properties, ShowMessageBox, WriteLog);
+         _dialogs.SetDialogData(_mSettings.Properties, ShowMessageBox, WriteLog);
       }
 
       /// <summary>
@@ -48,7 +48,7 @@ namespace HFWizard
          }
          else
          {
-            m_bSuccess = false;
+            _bSuccess = false;
          }
          exitCode = Close();
 
@@ -167,12 +167,12 @@ namespace HFWizard
             bRes = true; // no form means no forms to check
 
             int nextIndex = 0;
-            for (int i = 0; i < m_dialogs.DialogsCount; ++i)
+            for (int i = 0; i < _dialogs.DialogsCount; ++i)
             {
                // GetNextIndex is given i-1 along with i. Getting i-1 back ends the scan as
                // complete. Any other result becomes the index checked next.
                nextIndex = (i - 1);
-               i = m_dialogs.GetNextIndex(nextIndex, i);
+               i = _dialogs.GetNextIndex(nextIndex, i);
 
                if (i == nextIndex)
                {
@@ -180,7 +180,7 @@ namespace HFWizard
                   break; // we have scanned all the dialogs
                }
 
-               if (false == m_dialogs.CheckDialog(i))
+               if (false == _dialogs.CheckDialog(i))
                {
                   bRes = false;
                   break;
@@ -202,11 +202,11 @@ namespace HFWizard
       /// Exceptions are logged rather than rethrown, so Run still reaches Close and returns an exit
       /// code.
       /// </summary>
-      protected override void InstallHotFix()
+      protected void InstallHotFix()
       {
          try
          {
-            ThreadInstall();
+            ProcessOperations();
          }
          catch (Exception exc)
          {
@@ -285,7 +285,7 @@ namespace HFWizard
       public int Close()
       {
          int exitCode = 0;
-         if (!m_bSuccess)
+         if (!_bSuccess)
          {
             exitCode =  ExitCodeInstallFailure;
             if (RebootRequired)

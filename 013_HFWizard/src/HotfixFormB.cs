@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 
 using HFWizard.Properties;
+using HotFix;
 using Cyleno.Controls;
 using Cyleno.HotFix.Dialogs;
 using Cyleno.HotFix.Dialogs.Serialization;
@@ -454,9 +455,9 @@ namespace HFWizard
                     HFUtil.InvokeIfNeeded(InstallProgressBar, () => { InstallProgressBar.Value = nTmp; });
                 }
             }
-            // The Progress flag subtracts one step and Undo adds one; values outside the bar's
-            // range are dropped, except that Undo past Maximum resets the bar to 0.
-            if (TestFlag(HotFix.ProgressEvent.ProgressEventFlags.Progress, evt.Flags))
+            // The Undo flag subtracts one step and Progress adds one; values outside the bar's
+            // range are dropped, except that Progress past Maximum resets the bar to 0.
+            if (TestFlag(HotFix.ProgressEvent.ProgressEventFlags.Undo, evt.Flags))
             {
                 int nTmp = InstallProgressBar.Value - InstallProgressBar.Step;                
                 if ((nTmp >= InstallProgressBar.Minimum) && (nTmp <= InstallProgressBar.Maximum))
@@ -464,7 +465,7 @@ namespace HFWizard
                     HFUtil.InvokeIfNeeded(InstallProgressBar, () => { InstallProgressBar.Value = nTmp; });
                 }
             }
-            if (TestFlag(HotFix.ProgressEvent.ProgressEventFlags.Undo, evt.Flags))
+            if (TestFlag(HotFix.ProgressEvent.ProgressEventFlags.Progress, evt.Flags))
             {
                 int nTmp = InstallProgressBar.Value + InstallProgressBar.Step;
                 if ((nTmp >= InstallProgressBar.Minimum) && (nTmp <= InstallProgressBar.Maximum))

@@ -7,9 +7,12 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Xml;
 
 namespace HFWizard
 {
+    using HotFix;
+
     /// <summary>
     /// Thrown when hotfix precondition isn't met
     /// </summary>
@@ -35,20 +38,21 @@ namespace HFWizard
 
         private MutexToCheck m_mutexHolder = new MutexToCheck();
         public ProgressEventFunc status = null;
+        public GetSettingFunc GetSetting = null;
         private Product[] m_arrProducts = null;
         private int m_installedProductsCount = 0;
 
         private string[] m_arrProcessesToCheck = null;
 
-        HotfixForm.ErrorMessageFunc ErrorMessage = null;
-        HotfixForm.ShowMessageBoxFunc ShowMessageBox = null;
+        HotfixFormB.ErrorMessageFunc ErrorMessage = null;
+        HotfixFormB.ShowMessageBoxFunc ShowMessageBox = null;
 
         private List<string> m_ServiceOperations = null;
         private List<System.Type> m_ServiceOperationsTypes = null;
         #endregion [---Fields---]
 
         #region [---Constructor/Destructor---]
-        public InstallHotFixClass(HotfixForm.ErrorMessageFunc func1, HotfixForm.ShowMessageBoxFunc func2 )
+        public InstallHotFixClass(HotfixFormB.ErrorMessageFunc func1, HotfixFormB.ShowMessageBoxFunc func2 )
         {
             this.ErrorMessage = func1;
             this.ShowMessageBox = func2;
@@ -129,6 +133,22 @@ namespace HFWizard
             }
         }
 
+        /// <summary>
+        /// The dialog assemblies the package XML lists: &lt;dialogs&gt;&lt;dialog File Namespace/&gt;&lt;/dialogs&gt;.
+        /// </summary>
+        public List<SettingsDialogAsm> GetCustomDialogAssemblies()
+        {
+            List<SettingsDialogAsm> dlgAsms = new List<SettingsDialogAsm>();
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            doc.Load(Settings.Default.SettingsXmlFile);
+            foreach (XmlElement dlg in doc.SelectNodes("//dialogs/dialog"))
+            {
+                dlgAsms.Add(new SettingsDialogAsm { File = dlg.GetAttribute("File"), Namespace = dlg.GetAttribute("Namespace") });
+            }
+            return dlgAsms;
+        }
+
         // Look for the Cyleno Backup & Replication installation.
         public void CheckInstalledConfiguration()
         {
@@ -154,7 +174,7 @@ namespace HFWizard
             }
         }
 
-        public void CheckRentaBexSiganture()
+        public void CheckLicenseComponentsSiganture()
         {
             const string RentaBexComponent = "{9090D845-9608-45B7-AC95-51B3B4818B86}";
 
@@ -192,7 +212,7 @@ namespace HFWizard
             {
                 if( ProcessesHelperClass.CheckProcessExistence( strProcessName ) )
                 {
-                    MessageBox.Show(Settings.Default.RunnedAppError, Resources.IDS_ERR_MB_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    ShowMessageBox(Settings.Default.RunnedAppError, Resources.IDS_ERR_MB_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     bRes = false;
                     break;
                 }
@@ -212,7 +232,7 @@ namespace HFWizard
                         if (mutex.IsMutexExist()) 
                         {
 
-                            DialogResult dlgRes = MessageBox.Show(mutex.Message, Resources.IDS_ERR_MB_CAPTION, MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation);
+                            DialogResult dlgRes = ShowMessageBox(mutex.Message, Resources.IDS_ERR_MB_CAPTION, MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation);
                             if (DialogResult.Retry == dlgRes)
                             {
                                 bRetry = true;

@@ -83,5 +83,10 @@ namespace HFWizard
             }
         }
 
+        public void WriteLine(Exception ex)
+        {
+            WriteLine(ex.ToString());
+        }
+
     }
 }

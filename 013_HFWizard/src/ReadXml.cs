@@ -10,6 +10,8 @@ using Microsoft.Win32;
 
 namespace HFWizard
 {
+    using HotFix;
+
     #region Enums
 
     /// <summary>

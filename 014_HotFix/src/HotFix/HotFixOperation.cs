@@ -132,6 +132,21 @@ namespace HotFix
 
             return enOSVersion;
         }
+
+        /// <summary>
+        /// Runs the action on the control's thread.
+        /// </summary>
+        public static void InvokeIfNeeded(Control control, Action action)
+        {
+            if (control.InvokeRequired)
+            {
+                control.Invoke(action);
+            }
+            else
+            {
+                action();
+            }
+        }
     }
     #endregion
 
