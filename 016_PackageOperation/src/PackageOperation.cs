@@ -160,6 +160,8 @@ namespace HotFix
 
             m_logFunc = logFunc;            
             m_progEventFunc = progEventFunc;
+            WriteLine = logFunc;
+            status = progEventFunc;
             m_displayName = displayName;
             m_packageName = packageName;
             m_targetProducts = targetProducts;

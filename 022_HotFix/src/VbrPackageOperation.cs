@@ -23,6 +23,8 @@ namespace HotFix
             logFunc("Creating VBR Package operation instance...");
             fnLoggerFunc = logFunc;
             fnProgressEventFunc = progEventFunc;
+            WriteLine = logFunc;
+            status = progEventFunc;
             this.sPackageSrcPath = sPackageSrcPath;
             this.sPackageDstFolder = sPackageDstFolder;
 
@@ -51,6 +53,8 @@ namespace HotFix
             logFunc("Creating VBR Package operation instance...");
             fnLoggerFunc = logFunc;
             fnProgressEventFunc = progEventFunc;
+            WriteLine = logFunc;
+            status = progEventFunc;
             this.sPackageSrcPath = sPackageSrcPath;
             this.sPackageDstFolder = sPackageDstFolder;
 

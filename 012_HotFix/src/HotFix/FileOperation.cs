@@ -788,5 +788,9 @@ namespace HotFix
         }
         #endregion // Execute Regsvr32.exe
 
+        public override string GetTypeString()
+        {
+            return this.GetType().ToString();
+        }
     }
 }
