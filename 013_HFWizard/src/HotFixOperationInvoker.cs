@@ -12,7 +12,7 @@ namespace HFWizard
     /// Adapts a hotfix operation class loaded by reflection from an external assembly to the
     /// HotFixOperation events, so the installer can drive it like any other operation.
     /// </summary>
-    public class HotFixOperationInvoker : HotFixOperation
+    public class HotFixOperationInvoker : HotFix.HotFixOperation
     {
         #region [---Fields---]
 
@@ -36,10 +36,9 @@ namespace HFWizard
         {
             m_strName = strName;
             FileInfo fiFile = new FileInfo(strAssembly);
-            // Builds the path from the directory of the given path plus the full given string, so
-            // a relative name like "ops\A.dll" resolves to "<cwd>\ops\ops\A.dll"; only a bare file
-            // name ends up beside the working directory.
-            m_strAssembly = fiFile.DirectoryName + @"\" + strAssembly;
+            // The full path of the given one: a relative name resolves against the working
+            // directory, the package folder.
+            m_strAssembly = fiFile.FullName;
             Assembly asmModule = Assembly.LoadFrom(m_strAssembly);
             // Looks the type up only in the HotFix namespace; if it is absent m_OpType is null and
             // the later ToString calls throw.
@@ -76,6 +75,11 @@ namespace HFWizard
             List<object> listParameters = new List<object>();
             listParameters.Add(new LoggerFunc(new LoggerClass().WriteLine));
             listParameters.Add(progFunc);
+            // Operations such as RegistryOperation take the wizard's settings as their third argument.
+            if (Array.Exists(m_OpType.GetConstructors(), c => c.GetParameters().Length > 2 && c.GetParameters()[2].ParameterType == typeof(GetSettingFunc)))
+            {
+                listParameters.Add(new GetSettingFunc(Program.GetSetting));
+            }
             if (m_OpType.ToString().Equals("HotFix.ExecuteAssemblyOperation"))
             {
                 // ExecuteAssemblyOperation takes three fixed strings and then the rest as one
@@ -205,7 +209,17 @@ namespace HFWizard
 
         private void InvokeStatus(ProgressEvent evt)
         {
-            InvokeFunction("status", new object[] { evt });
+            // status is a field of the operation, not a method.
+            ProgressEventFunc func = m_OpType.GetField("status").GetValue(m_OpInstance) as ProgressEventFunc;
+            if (null != func)
+            {
+                func(evt);
+            }
+        }
+
+        public override string GetTypeString()
+        {
+            return m_OpType.ToString();
         }
         #endregion [---Operations---]
 
