@@ -279,6 +279,57 @@ namespace Security.Tests.HotFix
             }
         }
 
+        string MsiPackage(string version, string extra = "")
+        {
+            File.WriteAllText(Path_("console.msi"), "ProductCode=" + Product + "\nUpgradeCode={5D0E0000-2222-4A1B-9C8D-7E6F5A4B3C2D}\nProductVersion=" + version + "\nProductName=Backup Console\n" + extra);
+            return Path_("console.msi");
+        }
+
+        [Fact]
+        public void MsiPackageOperationInstallsANewerPackage()
+        {
+            File.WriteAllText(Path_("products"), Product + "||VersionString=1.0\n");
+            var op = Op("MsiPackageOperation", "PackageOperation.dll", MsiPackage("2.0", "Reboot=1\n"), "0", ((int)HFUtil.OSVersion.LAST_OS_VERSION).ToString(), "Backup Console", Patch, Product);
+
+            op.Backup();
+            Assert.Contains("VersionString=2.0", File.ReadAllText(Path_("products")));
+            Assert.True(Sent(Flags.IsRebootNeeded));
+        }
+
+        [Fact]
+        public void MsiPackageOperationDefersAFailedInstall()
+        {
+            var op = Op("MsiPackageOperation", "PackageOperation.dll", MsiPackage("2.0", "Fail=1603\n"), "0", ((int)HFUtil.OSVersion.LAST_OS_VERSION).ToString(), "Backup Console", Patch, Product);
+
+            op.Backup();
+            Assert.True(Sent(Flags.ShowDeffered, "Backup Console"));
+        }
+
+        [Fact]
+        public void VbrPackageOperationReplacesAnOlderProductAtCommit()
+        {
+            File.WriteAllText(Path_("products"), Product + "||VersionString=1.0\n");
+            var op = Op("VbrPackageOperation", "VbrPackageOperation.dll", MsiPackage("2.0"), Path_("console"), Product);
+
+            op.Backup();
+            op.Install();
+            Assert.Contains("VersionString=1.0", File.ReadAllText(Path_("products")));
+            op.Commit();
+            Assert.Contains("VersionString=2.0", File.ReadAllText(Path_("products")));
+        }
+
+        [Fact]
+        public void VbrPackageOperationKeepsANewerInstalledProduct()
+        {
+            File.WriteAllText(Path_("products"), Product + "||VersionString=3.0\n");
+            var op = Op("VbrPackageOperation", "VbrPackageOperation.dll", MsiPackage("2.0"), Path_("console"), Product);
+
+            op.Backup();
+            op.Install();
+            op.Commit();
+            Assert.Contains("VersionString=3.0", File.ReadAllText(Path_("products")));
+        }
+
         [Fact]
         public void ServiceOperationSkipsAServiceItCannotControl()
         {
