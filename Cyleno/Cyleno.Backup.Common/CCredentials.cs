@@ -10,5 +10,10 @@ namespace Cyleno.Backup.Common
             UserName = userName;
             Password = password;
         }
+
+        public string GetPassword()
+        {
+            return Password;
+        }
     }
 }

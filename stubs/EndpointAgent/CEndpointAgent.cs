@@ -17,7 +17,7 @@ using Cyleno.Endpoint.Tray.Core;
 
 namespace Cyleno.EndpointAgent
 {
-    public sealed class CEndpointAgent : IEndpointAgent
+    public sealed partial class CEndpointAgent : IEndpointAgent
     {
         private readonly string m_dataPath;
         private Guid m_downloadingId;

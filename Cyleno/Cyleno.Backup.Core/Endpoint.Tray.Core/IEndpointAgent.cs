@@ -14,5 +14,8 @@ namespace Cyleno.Endpoint.Tray.Core
         void StartUpdateDownload(CProductUpdateInfo updateInfo);
         EProductUpdateState GetDownloadingState();
         string ProvideUpdatePath(CProductUpdateInfo updateInfo);
+
+        void StartJob(System.Guid jobId, CEpBackupSpec spec);
+        void StopJob(System.Guid jobId);
     }
 }

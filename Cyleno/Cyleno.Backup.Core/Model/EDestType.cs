@@ -1,0 +1,10 @@
+namespace Cyleno.Backup.Model
+{
+    public enum EDestType
+    {
+        Local,
+        Share,
+        CylenoRepo,
+        CylenoBackupServer
+    }
+}
