@@ -78,6 +78,10 @@ namespace Cyleno.Backup.FileRestore
         public CRestoreSession RestoreSession { get { return _restoreSession; } }
         public bool IsReplica { get { return _isReplica; } }
         public int ColorTheme { get { return _colorTheme; } }
+        public string BackupServer { get { return _backupserver; } }
+        public int BackupServerPort { get { return _backupServerPort; } }
+        public string UserName { get { return _username; } }
+        public string DomainName { get { return _domainName; } }
         /// <summary>
         /// Writes the startup settings and connection details to the log. Credentials id, backup
         /// ids and color theme are not written.

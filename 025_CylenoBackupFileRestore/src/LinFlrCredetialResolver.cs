@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Cyleno.Backup.Core;
+using Cyleno.Backup.Model;
 using Cyleno.Backup.UI.Sources.FileSysExplorer;
 
 namespace Cyleno.Backup.FileRestore

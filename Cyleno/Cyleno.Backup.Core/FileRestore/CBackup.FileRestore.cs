@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Cyleno.Backup.ServerStub;
 
 namespace Cyleno.Backup.Model
@@ -13,10 +15,16 @@ namespace Cyleno.Backup.Model
         internal CBackup(StubBackup record)
         {
             StubRecord = record;
+            Id = record.Id;
+            Name = record.Name;
+            JobType = (EDbJobType)Enum.Parse(typeof(EDbJobType), record.JobType);
         }
 
         public EPlatform BackupPlatform => (EPlatform)Enum.Parse(typeof(EPlatform), StubRecord.Platform);
 
         public bool IsCloudUpgradedBackup => false;
+
+        /// <summary>The backups the backup server offers for restore.</summary>
+        public static List<CBackup> GetServerBackups() => SBackupServer.Backups.Select(b => new CBackup(b)).ToList();
     }
 }

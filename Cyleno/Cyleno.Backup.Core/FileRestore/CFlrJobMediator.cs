@@ -9,7 +9,54 @@ using Cyleno.Backup.EsxManager;
 using Cyleno.Backup.Model;
 using Cyleno.Backup.ServerStub;
 
+namespace Cyleno.Backup.EsxManager
+{
+    public enum FileSystemType
+    {
+        File,
+        Folder
+    }
+
+    /// <summary>An entry of the mounted guest file system.</summary>
+    public class ESXFileSystemInfo
+    {
+        public string Name { get; set; }
+        /// <summary>Path relative to the mount root.</summary>
+        public string Path { get; set; }
+        public FileSystemType Type { get; set; }
+        public long Size { get; set; }
+        public DateTime Modified { get; set; }
+    }
+}
+
 namespace Cyleno.Backup.Core.Restore
+{
+    /// <summary>Lists the guest file system the helper appliance has mounted.</summary>
+    public class CFlrFileCommander
+    {
+        private readonly string _root;
+
+        public CFlrFileCommander(string root)
+        {
+            _root = root;
+        }
+
+        public List<ESXFileSystemInfo> GetContent(string relativePath)
+        {
+            var dir = new DirectoryInfo(Path.Combine(_root, relativePath ?? string.Empty));
+            return dir.GetFileSystemInfos().Select(i => new ESXFileSystemInfo
+            {
+                Name = i.Name,
+                Path = Path.Combine(relativePath ?? string.Empty, i.Name),
+                Type = i is DirectoryInfo ? FileSystemType.Folder : FileSystemType.File,
+                Size = i is FileInfo f ? f.Length : 0,
+                Modified = i.LastWriteTime
+            }).ToList();
+        }
+    }
+}
+
+namespace Cyleno.Backup.Core.Restore.Linux
 {
     public class CFlrProgressEventArgs : EventArgs
     {
@@ -36,53 +83,6 @@ namespace Cyleno.Backup.Core.Restore
             SessionId = sessionId;
         }
         public Guid SessionId { get; }
-    }
-}
-
-namespace Cyleno.Backup.EsxManager
-{
-    public enum FileSystemType
-    {
-        File,
-        Folder
-    }
-
-    /// <summary>An entry of the mounted guest file system.</summary>
-    public class ESXFileSystemInfo
-    {
-        public string Name { get; set; }
-        /// <summary>Path relative to the mount root.</summary>
-        public string Path { get; set; }
-        public FileSystemType Type { get; set; }
-        public long Size { get; set; }
-        public DateTime Modified { get; set; }
-    }
-}
-
-namespace Cyleno.Backup.Core.Restore.Linux
-{
-    /// <summary>Lists the guest file system the helper appliance has mounted.</summary>
-    public class CFlrFileCommander
-    {
-        private readonly string _root;
-
-        public CFlrFileCommander(string root)
-        {
-            _root = root;
-        }
-
-        public List<ESXFileSystemInfo> GetContent(string relativePath)
-        {
-            var dir = new DirectoryInfo(Path.Combine(_root, relativePath ?? string.Empty));
-            return dir.GetFileSystemInfos().Select(i => new ESXFileSystemInfo
-            {
-                Name = i.Name,
-                Path = Path.Combine(relativePath ?? string.Empty, i.Name),
-                Type = i is DirectoryInfo ? FileSystemType.Folder : FileSystemType.File,
-                Size = i is FileInfo f ? f.Length : 0,
-                Modified = i.LastWriteTime
-            }).ToList();
-        }
     }
 
     public class CFLRReadyEventArgs : EventArgs

@@ -36,8 +36,11 @@ namespace Cyleno.Backup.Core
         CDBHost Host { get; }
     }
 
-    public class CViItem : IViItem
+    public class CViItem : IViItem, IItem
     {
+        string IItem.Id => Reference;
+        string IItem.Path => Reference;
+
         public CViItem(CDBHost host, string reference)
         {
             Host = host;

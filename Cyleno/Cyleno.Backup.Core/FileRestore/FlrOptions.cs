@@ -7,14 +7,6 @@ using Cyleno.Backup.ServerStub;
 
 namespace Cyleno.Backup.Core.Restore.Linux
 {
-    public enum ELinuxFlrType
-    {
-        Vmware,
-        HyperV,
-        Linux,
-        EFT_HV_IP_HELPER_APPLIENCE
-    }
-
     /// <summary>A network the helper appliance is connected to.</summary>
     public interface INetInfo
     {
@@ -125,6 +117,25 @@ namespace Cyleno.Backup.Core.Restore.Linux
     /// <summary>Options of a restore from a storage snapshot.</summary>
     public class CHpFlrOptions
     {
+    }
+}
+
+namespace Cyleno.Backup.Core
+{
+    using Cyleno.Backup.Core.Restore.Linux;
+
+    /// <summary>
+    /// Kind of helper appliance a guest file restore uses. The older names (VMware, Hv) and the
+    /// Hyper-V IP helper appliance name are the same values.
+    /// </summary>
+    public enum ELinuxFlrType
+    {
+        Vmware = 0,
+        VMware = Vmware,
+        HyperV = 1,
+        Hv = HyperV,
+        EFT_HV_IP_HELPER_APPLIENCE = HyperV,
+        Linux = 2
     }
 
     /// <summary>
