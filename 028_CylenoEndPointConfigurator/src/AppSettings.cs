@@ -1,6 +1,5 @@
 using System;
 using Cyleno.Backup.Common;
-using Cyleno.Backup.Core.AppSettings;
 using Cyleno.Backup.Model;
 using Cyleno.Endpoint.Tray.Core;
 

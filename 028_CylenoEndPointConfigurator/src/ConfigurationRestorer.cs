@@ -5,11 +5,7 @@ using System.Threading;
 using Cyleno.Backup.Common;
 using Cyleno.Backup.Common.Annotations;
 using Cyleno.Backup.Core;
-using Cyleno.Backup.Interaction.DataProtection;
-using Cyleno.Backup.Messsages;
-using Cyleno.Backup.Messsages.LocalAgent;
 using Cyleno.Backup.Model;
-using Cyleno.Endpoint.Messages;
 using Cyleno.Endpoint.Tray.Core;
 
 namespace Cyleno.EndPoint.Configurator

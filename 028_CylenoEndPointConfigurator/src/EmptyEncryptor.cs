@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.Contracts;
 
 using Cyleno.Backup.Common.Annotations;
-using Cyleno.Backup.Model.Encryption;
 
 namespace Cyleno.EndPoint.Configurator
 {

@@ -6,7 +6,6 @@ using Cyleno.Backup.Core;
 using Cyleno.Backup.Model;
 using Cyleno.EndPoint.Backup;
 using Cyleno.EndPoint.Common;
-using Cyleno.EndPoint.Configurator.ConfiguratorExceptions;
 
 namespace Cyleno.EndPoint.Configurator
 {

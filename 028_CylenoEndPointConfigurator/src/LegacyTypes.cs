@@ -382,6 +382,7 @@ namespace Cyleno.EndPoint.Configurator
                      warnings.Add(ExecutionError.UnexpectedWarning("Unable to validate the update.", action.Type));
                      break;
                }
+               _executionManager.OutputData.InjectChild(updateInfoInput);
             }
 
             if (warnings.Count > 0)

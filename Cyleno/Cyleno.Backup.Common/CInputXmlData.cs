@@ -24,9 +24,20 @@ namespace Cyleno.Backup.Common
             return Root.OuterXml;
         }
 
+        /// <summary>Appends the child's element; a null child adds nothing.</summary>
         public void InjectChild(CInputXmlData child)
         {
-            Root.AppendChild(Root.OwnerDocument.ImportNode(child.Root, true));
+            if (child != null)
+                Root.AppendChild(Root.OwnerDocument.ImportNode(child.Root, true));
+        }
+
+        /// <summary>Appends the child's element under the name given.</summary>
+        public void InjectChild(string name, CInputXmlData child)
+        {
+            XmlElement element = Root.OwnerDocument.CreateElement(name);
+            foreach (XmlNode node in child.Root.ChildNodes)
+                element.AppendChild(Root.OwnerDocument.ImportNode(node, true));
+            Root.AppendChild(element);
         }
 
         public void InjectChilds(IEnumerable<CInputXmlData> children)
