@@ -15,6 +15,7 @@
  *   components     ProductCode|ComponentId|KeyPath              component key paths
  *   patches        ProductCode|PatchCode|Transforms             applied patches
  *   services       Name|State|ProcessId|StartType               State: 1 stopped, 4 running, ...
+ *                  (ControlService stop: 4 -> 1, StartService: 1 -> 4; StartType 4 = disabled)
  *   events/NAME    a named event exists when its file does; SetEvent writes "set" into it
  *   pending_moves  Source|Destination                           MoveFileEx delayed until reboot
  *   osversion      Major Minor Build ProductType                default "10 0 19045 1"
@@ -781,6 +782,52 @@ BOOL ChangeServiceConfigW(void *p, uint32_t type, uint32_t start, uint32_t error
         append_line("services", "%s|%s|%s|%u", name, state, pid, start);
     }
     return 1;
+}
+
+/* Moves a service of the services file from state `from` to `to` (keeping its process id and
+ * start type); in another state it fails with err. A disabled service (start type 4) won't start. */
+static BOOL set_service_state(void *p, int from, int to, int err, uint32_t *status)
+{
+    struct handle *h = get_handle(p, H_SERVICE);
+    char line[2048], *f[4], name[1024], pid[32];
+    int n, start;
+    if (!h)
+        return 0;
+    if (!(n = find_line("services", 0, h->name, NULL, line, sizeof line, f, 4))) {
+        errno = ERROR_SERVICE_DOES_NOT_EXIST;
+        return 0;
+    }
+    start = n > 3 ? atoi(f[3]) : 3;
+    if ((n > 1 ? atoi(f[1]) : 1) != from || (to == 4 && start == 4)) {
+        errno = start == 4 && to == 4 ? 1058 /* ERROR_SERVICE_DISABLED */ : err;
+        return 0;
+    }
+    snprintf(name, sizeof name, "%s", f[0]);
+    snprintf(pid, sizeof pid, "%s", n > 2 ? f[2] : "0");
+    remove_line("services", name);
+    append_line("services", "%s|%d|%s|%d", name, to, pid, start);
+    if (status) {
+        memset(status, 0, 7 * sizeof(uint32_t));
+        status[0] = 0x10;
+        status[1] = to;
+    }
+    return 1;
+}
+
+/* Only SERVICE_CONTROL_STOP (1): a running service becomes stopped (1). */
+BOOL ControlService(void *p, uint32_t control, uint32_t *status)
+{
+    if (control != 1) {
+        errno = ERROR_INVALID_PARAMETER;
+        return 0;
+    }
+    return set_service_state(p, 4, 1, 1062 /* ERROR_SERVICE_NOT_ACTIVE */, status);
+}
+
+/* A stopped service becomes running (4); its arguments are not used. */
+BOOL StartServiceW(void *p, uint32_t argc, const WCHAR **argv)
+{
+    return set_service_state(p, 1, 4, 1056 /* ERROR_SERVICE_ALREADY_RUNNING */, NULL);
 }
 
 BOOL CloseServiceHandle(void *p)
