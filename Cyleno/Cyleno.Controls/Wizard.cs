@@ -53,11 +53,14 @@ namespace Cyleno.Controls
             buttonNext = new Button();
             buttonCancel = new Button();
 
+            Size = new Size(553, 406);
+            Dock = DockStyle.Fill;
             panelWizard.Name = "panelWizard";
             panelWizard.Dock = DockStyle.Fill;
             groupBox1.Name = "groupBox1";
             groupBox1.SetBounds(0, 355, 553, 2);
-            groupBox1.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom;
+            groupBox1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            buttonBack.Anchor = buttonNext.Anchor = buttonCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             buttonBack.Name = "buttonBack";
             buttonBack.Text = "< &Back";
             buttonBack.SetBounds(293, 370, 75, 23);
@@ -72,6 +75,7 @@ namespace Cyleno.Controls
             buttonNext.Click += delegate { Next(); };
             buttonCancel.Click += delegate { FindForm().Close(); };
 
+            panelWizard.Size = Size;
             panelWizard.Controls.AddRange(new Control[] { groupBox1, buttonBack, buttonNext, buttonCancel });
             Controls.Add(panelWizard);
         }
@@ -101,7 +105,8 @@ namespace Cyleno.Controls
                 panelWizard.Controls.Remove(_selected);
             }
             _selected = _pages[index];
-            _selected.SetBounds(0, 0, Width, groupBox1.Top);
+            _selected.SetBounds(0, 0, panelWizard.Width, groupBox1.Top);
+            _selected.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             panelWizard.Controls.Add(_selected);
             BackEnabled = index > 0;
         }

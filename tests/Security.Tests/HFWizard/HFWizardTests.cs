@@ -1,0 +1,173 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Microsoft.Win32;
+using HFWizard;
+using Xunit;
+using WizardSettings = HFWizard.Properties.Settings;
+
+namespace Security.Tests.HFWizard
+{
+    /// <summary>
+    /// HFWizard.exe started as a program (its Main joins HotfixCmd/HotfixFormB and
+    /// InstallHotFixClass) in a package folder, with the Windows API stand-in's state under
+    /// WINAPI_STUB_ROOT. One process a run: the wizard holds a named event for its whole life.
+    /// </summary>
+    [Collection("HFWizard")]
+    public class HFWizardTests : IDisposable
+    {
+        const string ProductCode = "{6A1C3F2E-0D1B-4C55-9E61-2B7E8A0C4D11}";
+        const string ComponentId = "{0F4E2A77-3B9C-4E2D-8C1A-5D6E7F809A1B}";
+        const string LicenseComponentId = "{9090D845-9608-45B7-AC95-51B3B4818B86}";
+        const string RegKey = @"SOFTWARE\CylenoHFWizardTest";
+        // Linux keeps the low 8 bits of an exit code: 1603 arrives as 67.
+        const int ExitFailure = HotfixCmd.ExitCodeInstallFailure & 0xFF;
+
+        static readonly string Bin = Path.GetDirectoryName(typeof(HotfixCmd).Assembly.Location);
+
+        readonly string _dir = Path.Combine(Path.GetTempPath(), "hfwizard-" + Guid.NewGuid().ToString("N"));
+        readonly string _state;
+        readonly string _target;
+        readonly DateTime _start = DateTime.Now.AddSeconds(-1);
+
+        public HFWizardTests()
+        {
+            _state = Path.Combine(_dir, "state");
+            _target = Path.Combine(_dir, "installed", "Product.dll");
+            Directory.CreateDirectory(_state);
+            Directory.CreateDirectory(Path.GetDirectoryName(_target));
+            Directory.CreateDirectory(Path.Combine(_dir, "payload"));
+            File.WriteAllText(_target, "old");
+            File.WriteAllText(Path.Combine(_dir, "payload", "Product.dll"), "new");
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(RegKey))
+            {
+                key.SetValue("Level", "1");
+            }
+        }
+
+        public void Dispose()
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(RegKey, false);
+            Directory.Delete(_dir, true);
+        }
+
+        void InstallProduct(string extraComponents = "")
+        {
+            File.WriteAllText(Path.Combine(_state, "products"), ProductCode + "|{11111111-2222-3333-4444-555555555555}|VersionString=9.5.0.1038\n");
+            File.WriteAllText(Path.Combine(_state, "components"), ProductCode + "|" + ComponentId + "|" + _target + "\n" + extraComponents);
+        }
+
+        void WritePackage(string extra = "")
+        {
+            File.WriteAllText(Path.Combine(_dir, WizardSettings.Default.SettingsXmlFile), $@"<hotfix>
+  <extensions>
+    <newoperation name=""FileOperation"" assembly=""{Bin}/FileOperation.dll""/>
+    <newoperation name=""RegistryOperation"" assembly=""{Bin}/RegistryOperation.dll""/>
+  </extensions>
+  {extra}
+  <product ProductCode=""{ProductCode}"">
+    <component Id=""{ComponentId}"">
+      <operation Type=""FileOperation""><parameter>{_dir}/payload/Product.dll</parameter><parameter>{{ComponentKeyPath}}</parameter><parameter>true</parameter></operation>
+      <operation Type=""RegistryOperation""><parameter>SetValue</parameter><parameter>HKEY_LOCAL_MACHINE\{RegKey}\Level</parameter><parameter>7</parameter><parameter>String</parameter></operation>
+    </component>
+  </product>
+</hotfix>");
+        }
+
+        int RunWizard(params string[] args)
+        {
+            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "HFWizard.exe") + "\" " + string.Join(" ", args));
+            psi.WorkingDirectory = _dir;
+            psi.UseShellExecute = false;
+            psi.EnvironmentVariables["WINAPI_STUB_ROOT"] = _state;
+            psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process p = Process.Start(psi))
+            {
+                if (!p.WaitForExit(120000))
+                {
+                    p.Kill();
+                    throw new TimeoutException("HFWizard.exe did not end.");
+                }
+                return p.ExitCode;
+            }
+        }
+
+        string LogsOfThisRun()
+        {
+            string logDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Cyleno", "Setup", "Temp");
+            return string.Concat(new DirectoryInfo(logDir).GetFiles("*.log").Where(f => f.LastWriteTime >= _start).Select(f => File.ReadAllText(f.FullName)));
+        }
+
+        static string RegValue()
+        {
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(RegKey))
+            {
+                return (string)key.GetValue("Level");
+            }
+        }
+
+        [Fact]
+        public void SilentInstallReplacesFileAndSetsValue()
+        {
+            InstallProduct();
+            WritePackage();
+
+            Assert.Equal(0, RunWizard("/silent", "/noreboot"));
+            Assert.Equal("new", File.ReadAllText(_target));
+            Assert.Equal("7", RegValue());
+        }
+
+        [Fact]
+        public void SilentInstallStopsWithoutChangesOnRunningProcessOrNoProduct()
+        {
+            InstallProduct();
+            WritePackage(@"<processestocheck><process name=""sleep""/></processestocheck>");
+            using (Process running = Process.Start("sleep", "60"))
+            {
+                Assert.Equal(ExitFailure, RunWizard("/silent", "/noreboot"));
+                running.Kill();
+            }
+
+            File.Delete(Path.Combine(_state, "products"));
+            WritePackage();
+            Assert.Equal(ExitFailure, RunWizard("/silent", "/noreboot"));
+
+            Assert.Equal("old", File.ReadAllText(_target));
+            Assert.Equal("1", RegValue());
+        }
+
+        [Fact]
+        public void BasicUIInstallRunsOperationsAndCloses()
+        {
+            InstallProduct();
+            WritePackage();
+
+            Assert.Equal(0, RunWizard());
+            Assert.Equal("new", File.ReadAllText(_target));
+            Assert.Equal("7", RegValue());
+        }
+
+        [Fact]
+        public void DialogAssemblyWithoutSignatureStopsTheWizard()
+        {
+            InstallProduct();
+            WritePackage($@"<dialogs><dialog File=""{Bin}/VbrDialogs.dll"" Namespace=""VbrDialogs""/></dialogs>");
+
+            Assert.Equal(ExitFailure, RunWizard("/silent"));
+            Assert.Contains("System.BadImageFormatException", LogsOfThisRun());
+            Assert.Equal("old", File.ReadAllText(_target));
+        }
+
+        [Fact]
+        public void InstalledLicenseComponentFailsTheSignatureCheck()
+        {
+            InstallProduct(ProductCode + "|" + LicenseComponentId + "|" + _target + "\n");
+            WritePackage();
+
+            Assert.Equal(ExitFailure, RunWizard("/silent"));
+            Assert.Contains(WizardSettings.Default.CylenoLicCheckFailed, LogsOfThisRun());
+            Assert.Equal("old", File.ReadAllText(_target));
+        }
+    }
+}
