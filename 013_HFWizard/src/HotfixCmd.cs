@@ -41,6 +41,8 @@ namespace HFWizard
       public int Run()
       {
          int exitCode = 0;
+         // No window in silent mode: operations that hand the setup window on get none.
+         _mSettings.Properties["HWND"] = "0";
 
          if (CheckDialogs())
          {

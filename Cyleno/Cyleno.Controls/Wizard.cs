@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -26,6 +27,43 @@ namespace Cyleno.Controls
 
         public Image HeaderImage { get; set; }
         public Image WelcomeImage { get; set; }
+        public Font HeaderFont { get; set; }
+        public Font HeaderTitleFont { get; set; }
+        public Font WelcomeTitleFont { get; set; }
+        public Size SizeWizard { get; set; }
+
+        public delegate void BeforeSwitchPagesEventHandler(object sender, BeforeSwitchPagesEventArgs e);
+        public delegate void AfterSwitchPagesEventHandler(object sender, AfterSwitchPagesEventArgs e);
+
+        public class AfterSwitchPagesEventArgs : EventArgs
+        {
+            public int OldIndex { get; internal set; }
+            public int NewIndex { get; internal set; }
+        }
+
+        public class BeforeSwitchPagesEventArgs : AfterSwitchPagesEventArgs
+        {
+            public bool Cancel { get; set; }
+        }
+
+        public event BeforeSwitchPagesEventHandler BeforeSwitchPages;
+        public event AfterSwitchPagesEventHandler AfterSwitchPages;
+        /// <summary>
+        /// Next on the last page.
+        /// </summary>
+        public event EventHandler Finish;
+
+        public WizardPage SelectedPage
+        {
+            get { return _selected; }
+            set { ShowPage(_pages.IndexOf(value)); }
+        }
+
+        public string CancelText
+        {
+            get { return buttonCancel.Text; }
+            set { buttonCancel.Text = value; }
+        }
 
         public bool NextEnabled
         {
@@ -82,7 +120,12 @@ namespace Cyleno.Controls
 
         public void Next()
         {
-            ShowPage(_pages.IndexOf(_selected) + 1);
+            int index = _pages.IndexOf(_selected);
+            if (index == _pages.Count - 1 && null != Finish)
+            {
+                Finish(this, EventArgs.Empty);
+            }
+            ShowPage(index + 1);
         }
 
         protected override void OnLoad(System.EventArgs e)
@@ -96,7 +139,17 @@ namespace Cyleno.Controls
 
         private void ShowPage(int index)
         {
+            int oldIndex = _pages.IndexOf(_selected);
             if (index < 0 || index >= _pages.Count)
+            {
+                return;
+            }
+            BeforeSwitchPagesEventArgs before = new BeforeSwitchPagesEventArgs { OldIndex = oldIndex, NewIndex = index };
+            if (null != BeforeSwitchPages)
+            {
+                BeforeSwitchPages(this, before);
+            }
+            if (before.Cancel)
             {
                 return;
             }
@@ -109,6 +162,10 @@ namespace Cyleno.Controls
             _selected.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             panelWizard.Controls.Add(_selected);
             BackEnabled = index > 0;
+            if (null != AfterSwitchPages)
+            {
+                AfterSwitchPages(this, new AfterSwitchPagesEventArgs { OldIndex = oldIndex, NewIndex = index });
+            }
         }
     }
 }

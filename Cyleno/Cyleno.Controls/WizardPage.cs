@@ -6,8 +6,17 @@ namespace Cyleno.Controls
     /// <summary>
     /// One page of the Wizard: a panel with a header band showing Title and Description.
     /// </summary>
+    public enum WizardPageStyle
+    {
+        Standard,
+        Begin,
+        End
+    }
+
     public class WizardPage : Panel
     {
+        public WizardPageStyle Style { get; set; }
+
         protected const int HeaderHeight = 40;
 
         private string _title = string.Empty;

@@ -1,0 +1,8 @@
+namespace Cyleno.Controls.TreeListView
+{
+    public enum EMultiSelect
+    {
+        Disabled,
+        Enabled
+    }
+}
