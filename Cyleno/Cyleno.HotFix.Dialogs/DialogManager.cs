@@ -14,7 +14,6 @@ namespace Cyleno.HotFix.Dialogs
     {
         private readonly List<ICustomDialog> _dialogs = new List<ICustomDialog>();
         private DialogDataContainer _data = new DialogDataContainer();
-        private ShowMessageBoxFunc _showMessageBox;
         private WriteLogFunc _writeLog;
 
         public int DialogsCount
@@ -23,12 +22,12 @@ namespace Cyleno.HotFix.Dialogs
         }
 
         /// <summary>
-        /// Every dialog, those added before too, works on the given properties from now on.
+        /// Every dialog, those added before too, works on the given properties from now on; the
+        /// log gets the dialogs that are skipped or refused.
         /// </summary>
         public void SetDialogData(Dictionary<string, string> properties, ShowMessageBoxFunc showMessageBox, WriteLogFunc writeLog)
         {
             _data = new DialogDataContainer(properties);
-            _showMessageBox = showMessageBox;
             _writeLog = writeLog;
             foreach (ICustomDialog dlg in _dialogs)
             {
