@@ -58,7 +58,7 @@ namespace Security.Tests.HFWizard
             File.WriteAllText(Path.Combine(_state, "components"), ProductCode + "|" + ComponentId + "|" + _target + "\n" + extraComponents);
         }
 
-        void WritePackage(string extra = "")
+        void WritePackage(string extra = "", string productAttributes = "", string valueName = "Level", string value = "7", string kind = "String")
         {
             File.WriteAllText(Path.Combine(_dir, WizardSettings.Default.SettingsXmlFile), $@"<hotfix>
   <extensions>
@@ -66,10 +66,10 @@ namespace Security.Tests.HFWizard
     <newoperation name=""RegistryOperation"" assembly=""{Bin}/RegistryOperation.dll""/>
   </extensions>
   {extra}
-  <product ProductCode=""{ProductCode}"">
+  <product ProductCode=""{ProductCode}"" {productAttributes}>
     <component Id=""{ComponentId}"">
       <operation Type=""FileOperation""><parameter>{_dir}/payload/Product.dll</parameter><parameter>{{ComponentKeyPath}}</parameter><parameter>true</parameter></operation>
-      <operation Type=""RegistryOperation""><parameter>SetValue</parameter><parameter>HKEY_LOCAL_MACHINE\{RegKey}\Level</parameter><parameter>7</parameter><parameter>String</parameter></operation>
+      <operation Type=""RegistryOperation""><parameter>SetValue</parameter><parameter>HKEY_LOCAL_MACHINE\{RegKey}\{valueName}</parameter><parameter>{value}</parameter><parameter>{kind}</parameter></operation>
     </component>
   </product>
 </hotfix>");
@@ -119,7 +119,7 @@ namespace Security.Tests.HFWizard
         }
 
         [Fact]
-        public void SilentInstallStopsWithoutChangesOnRunningProcessOrNoProduct()
+        public void SilentInstallStopsWithoutChangesOnRunningProcessNoProductOrRestrictedVersion()
         {
             InstallProduct();
             WritePackage(@"<processestocheck><process name=""sleep""/></processestocheck>");
@@ -133,8 +133,23 @@ namespace Security.Tests.HFWizard
             WritePackage();
             Assert.Equal(ExitFailure, RunWizard("/silent", "/noreboot"));
 
+            InstallProduct();
+            WritePackage("", @"RestrictedVersions=""9.0.0.902;9.5.0.1038""");
+            Assert.Equal(ExitFailure, RunWizard("/silent", "/noreboot"));
+
             Assert.Equal("old", File.ReadAllText(_target));
             Assert.Equal("1", RegValue());
+        }
+
+        [Fact]
+        public void FailingOperationRollsBackTheReplacedFile()
+        {
+            InstallProduct();
+            // The file is replaced before the DWORD value fails to parse.
+            WritePackage("", "", "Count", "many", "Dword");
+
+            Assert.Equal(ExitFailure, RunWizard("/silent", "/noreboot"));
+            Assert.Equal("old", File.ReadAllText(_target));
         }
 
         [Fact]
