@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -26,6 +27,43 @@ namespace Cyleno.Controls
 
         public Image HeaderImage { get; set; }
         public Image WelcomeImage { get; set; }
+        public Font HeaderFont { get; set; }
+        public Font HeaderTitleFont { get; set; }
+        public Font WelcomeTitleFont { get; set; }
+        public Size SizeWizard { get; set; }
+
+        public delegate void BeforeSwitchPagesEventHandler(object sender, BeforeSwitchPagesEventArgs e);
+        public delegate void AfterSwitchPagesEventHandler(object sender, AfterSwitchPagesEventArgs e);
+
+        public class AfterSwitchPagesEventArgs : EventArgs
+        {
+            public int OldIndex { get; internal set; }
+            public int NewIndex { get; internal set; }
+        }
+
+        public class BeforeSwitchPagesEventArgs : AfterSwitchPagesEventArgs
+        {
+            public bool Cancel { get; set; }
+        }
+
+        public event BeforeSwitchPagesEventHandler BeforeSwitchPages;
+        public event AfterSwitchPagesEventHandler AfterSwitchPages;
+        /// <summary>
+        /// Next on the last page.
+        /// </summary>
+        public event EventHandler Finish;
+
+        public WizardPage SelectedPage
+        {
+            get { return _selected; }
+            set { ShowPage(_pages.IndexOf(value)); }
+        }
+
+        public string CancelText
+        {
+            get { return buttonCancel.Text; }
+            set { buttonCancel.Text = value; }
+        }
 
         public bool NextEnabled
         {
@@ -53,11 +91,14 @@ namespace Cyleno.Controls
             buttonNext = new Button();
             buttonCancel = new Button();
 
+            Size = new Size(553, 406);
+            Dock = DockStyle.Fill;
             panelWizard.Name = "panelWizard";
             panelWizard.Dock = DockStyle.Fill;
             groupBox1.Name = "groupBox1";
             groupBox1.SetBounds(0, 355, 553, 2);
-            groupBox1.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom;
+            groupBox1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            buttonBack.Anchor = buttonNext.Anchor = buttonCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             buttonBack.Name = "buttonBack";
             buttonBack.Text = "< &Back";
             buttonBack.SetBounds(293, 370, 75, 23);
@@ -72,13 +113,19 @@ namespace Cyleno.Controls
             buttonNext.Click += delegate { Next(); };
             buttonCancel.Click += delegate { FindForm().Close(); };
 
+            panelWizard.Size = Size;
             panelWizard.Controls.AddRange(new Control[] { groupBox1, buttonBack, buttonNext, buttonCancel });
             Controls.Add(panelWizard);
         }
 
         public void Next()
         {
-            ShowPage(_pages.IndexOf(_selected) + 1);
+            int index = _pages.IndexOf(_selected);
+            if (index == _pages.Count - 1 && null != Finish)
+            {
+                Finish(this, EventArgs.Empty);
+            }
+            ShowPage(index + 1);
         }
 
         protected override void OnLoad(System.EventArgs e)
@@ -92,7 +139,17 @@ namespace Cyleno.Controls
 
         private void ShowPage(int index)
         {
+            int oldIndex = _pages.IndexOf(_selected);
             if (index < 0 || index >= _pages.Count)
+            {
+                return;
+            }
+            BeforeSwitchPagesEventArgs before = new BeforeSwitchPagesEventArgs { OldIndex = oldIndex, NewIndex = index };
+            if (null != BeforeSwitchPages)
+            {
+                BeforeSwitchPages(this, before);
+            }
+            if (before.Cancel)
             {
                 return;
             }
@@ -101,9 +158,14 @@ namespace Cyleno.Controls
                 panelWizard.Controls.Remove(_selected);
             }
             _selected = _pages[index];
-            _selected.SetBounds(0, 0, Width, groupBox1.Top);
+            _selected.SetBounds(0, 0, panelWizard.Width, groupBox1.Top);
+            _selected.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             panelWizard.Controls.Add(_selected);
             BackEnabled = index > 0;
+            if (null != AfterSwitchPages)
+            {
+                AfterSwitchPages(this, new AfterSwitchPagesEventArgs { OldIndex = oldIndex, NewIndex = index });
+            }
         }
     }
 }
