@@ -13,7 +13,7 @@ namespace Cyleno.Backup.FileRestore
     /// Helper appliance settings: host, resource pool (VMware), network and addressing. Every
     /// change goes straight to the controller's appliance options.
     /// </summary>
-    public class AppliancePlatformCtrl : UserControl, IWizardPageView
+    public partial class AppliancePlatformCtrl : UserControl, IWizardPageView
     {
         private readonly ComboBox _host = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
         private readonly ComboBox _network = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };

@@ -4,6 +4,7 @@ using System;
 using System.Windows.Forms;
 using Cyleno.Backup.Common;
 using Cyleno.Backup.Core;
+using Cyleno.Backup.Model;
 using Cyleno.Backup.UI;
 using Cyleno.Backup.UI.HierarchyObjectsSelectors.ObjectOibsSelector;
 using Cyleno.Controls.TreeListView;

@@ -78,6 +78,8 @@ namespace Cyleno.Backup.FileRestore
         public CRestoreSession RestoreSession { get { return _restoreSession; } }
         public bool IsReplica { get { return _isReplica; } }
         public int ColorTheme { get { return _colorTheme; } }
+        public CObjectOibs ObjectOibs { get { return _backupId == Guid.Empty ? null : CObjectOibs.Get(_backupId, _hierarchyObjId, CloudSvcProviderId); } }
+        public COib Oib { get { return _oibId == Guid.Empty ? null : SDbMethodsInterceptorThreadRouter.DbMethodsInterceptorInstance.GetOib(_oibId); } }
         public string BackupServer { get { return _backupserver; } }
         public int BackupServerPort { get { return _backupServerPort; } }
         public string UserName { get { return _username; } }

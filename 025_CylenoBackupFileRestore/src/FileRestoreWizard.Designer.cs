@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using Cyleno.Backup.Common;
 using Cyleno.Backup.Core;
 using Cyleno.Controls;
-using Cyleno.Backup.UI.Restore;
+using Cyleno.Backup.Model;
 using Cyleno.Backup.UI;
 
 namespace Cyleno.Backup.FileRestore
@@ -69,7 +69,7 @@ namespace Cyleno.Backup.FileRestore
             this._wpBrowseRestorePoints = new Cyleno.Controls.WizardPage();
             this._wpcBrowseRestorePoints = new Cyleno.Backup.FileRestore.CBrowseRestorePoints();
             this._wpReason = new Cyleno.Controls.WizardPage();
-            this._wpcReason = new Cyleno.Backup.UI.Restore.RestoreReasonCtrl();
+            this._wpcReason = new Cyleno.Backup.UI.RestoreReasonCtrl();
             this._wpReadyToApply = new Cyleno.Controls.WizardPage();
             this._wpcReadyToApply = new Cyleno.Backup.UI.HpReadyToApplyPage();
             this._wpMountLog = new Cyleno.Controls.WizardPage();

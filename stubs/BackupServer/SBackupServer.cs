@@ -77,7 +77,7 @@ namespace Cyleno.Backup.ServerStub
             get
             {
                 return _path ?? Environment.GetEnvironmentVariable("CYLENO_BACKUP_SERVER_DATA")
-                    ?? Path.Combine(Path.GetDirectoryName(typeof(SBackupServer).Assembly.Location), "BackupServer.xml");
+                    ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BackupServer.xml");
             }
         }
 

@@ -145,7 +145,7 @@ namespace Cyleno.Backup.UI
             }
             catch (Exception ex)
             {
-                Log.Exception(ex);
+                CCatcher.Show(ex);
             }
             finally
             {
@@ -287,7 +287,12 @@ namespace Cyleno.Backup.UI
         private static void DoFlrInit(CFlrJobMediator flrMediator)
         {
             Log.Message("[UI] Waiting until FLR will be ready to restore files.");
-            flrMediator.EnableInit();
+            using (var waitForm = new WaitingForm())
+            using (new CFlrInitEventHandler(waitForm, flrMediator))
+            {
+                flrMediator.EnableInit();
+                waitForm.ShowDialogUntil(() => flrMediator.IsInitFinished);
+            }
             flrMediator.WaitForInitDone();
         }
 

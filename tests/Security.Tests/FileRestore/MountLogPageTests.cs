@@ -1,0 +1,112 @@
+using System;
+using System.IO;
+using System.Linq;
+using Cyleno.Backup.Common;
+using Cyleno.Backup.FileRestore;
+using Cyleno.Backup.UI;
+using Cyleno.Backup.UI.Common.Sessions;
+using Cyleno.Backup.UI.Explorer;
+using Cyleno.Backup.UI.Sources.FileSysExplorer;
+using Xunit;
+using static Security.Tests.FileRestore.FlrTestEnv;
+
+namespace Security.Tests.FileRestore
+{
+    [Collection("FileRestore")]
+    public class MountLogPageTests
+    {
+        /// <summary>Goes from the current page to the log page and waits until the restore is done.</summary>
+        private static string[] RunToLog(LinFlrWizard wizard)
+        {
+            var page = Field<MountLogPage>(wizard, "_wpcLog");
+            bool done = false;
+            page.RestoreDone += (s, e) => done = true;
+            while (Current(wizard) != "Restore")
+                Assert.True(Next(wizard));
+            Pump(() => done);
+            return Field<SessionLogCtrl>(page, "_xmlLog").Lines.ToArray();
+        }
+
+        private static LinFlrWizard StartWithPoint(string backup, string vm, string point)
+        {
+            var wizard = Start("VBRFreeContext=false", "VBRBackupId=" + backup, "VBRHierarchyObjId=" + vm);
+            var page = Field<FexRestorePointPage>(wizard, "_wpcRestorePoints");
+            page.SelectPoint(page.Points.Single(p => p.Id == new Guid(point)));
+            return wizard;
+        }
+
+        [Fact]
+        public void Restore_FileManagerShowsPoint_RestoresFileToOriginalFolder_SessionSucceeds()
+        {
+            using (var wizard = StartWithPoint(SanBackup, App01, "33333333-0000-0000-0000-000000000005"))
+            {
+                string[] root = null;
+                WhenOpen<FileManagerForm>(fm =>
+                {
+                    root = fm.Entries.Select(e => e.Name).ToArray();
+                    fm.Navigate("opt/app");
+                    fm.Select("app.conf");
+                    fm.RestoreSelected();
+                    fm.Close();
+                });
+                var log = RunToLog(wizard);
+
+                Assert.Equal(new[] { "opt" }, root);
+                Assert.Equal("version=1", File.ReadAllText(Path.Combine(DataDir, "BackupServerData/vms/app01/opt/app/app.conf")).Trim());
+                Assert.Contains(log, l => l.Contains("Restored opt/app/app.conf"));
+                Assert.EndsWith("Session ended: Success", log.Last());
+            }
+        }
+
+        [Fact]
+        public void SanSnapshot_ReadyThenLog_MountsSnapshot()
+        {
+            using (var wizard = Start("VBRFreeContext=false", "VBRBackupId=" + SanBackup, "VBRHierarchyObjId=" + App01,
+                "VBROibId=33333333-0000-0000-0000-000000000006"))
+            {
+                string mapping = null;
+                WhenOpen<FileManagerForm>(fm =>
+                {
+                    mapping = Field<System.Windows.Forms.TextBox>(fm, "_path").Text;
+                    fm.Close();
+                });
+                var log = RunToLog(wizard);
+
+                Assert.EndsWith("points/app01-snap", mapping.Replace('\\', '/'));
+                Assert.EndsWith("Session ended: Success", log.Last());
+            }
+        }
+
+        [Fact]
+        public void GuestNeedsCredentials_Cancel_EndsRestoreWithError()
+        {
+            using (var wizard = StartWithPoint(Backup1, Db01, "33333333-0000-0000-0000-000000000004"))
+            {
+                bool asked = false;
+                WhenOpen<GuestVssCredentialsForm>(form =>
+                {
+                    asked = true;
+                    form.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                });
+                var log = RunToLog(wizard);
+
+                Assert.True(asked);
+                Assert.Equal("Guest OS credentials were not provided.", Informer.LastMessage);
+                Assert.EndsWith("Session ended: Failed", log.Last());
+            }
+        }
+
+        [Fact]
+        public void MissingPointFolder_ShowsErrorThroughCatcher_SessionFails()
+        {
+            using (var wizard = StartWithPoint(Backup1, Db01, "33333333-0000-0000-0000-000000000003"))
+            {
+                var log = RunToLog(wizard);
+
+                Assert.StartsWith("Failed to mount restore point", Informer.LastMessage);
+                Assert.Contains(log, l => l.Contains("Restore point content was not found"));
+                Assert.EndsWith("Session ended: Failed", log.Last());
+            }
+        }
+    }
+}
