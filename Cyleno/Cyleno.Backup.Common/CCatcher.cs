@@ -13,5 +13,10 @@ namespace Cyleno.Backup.Common
             Log.Exception(ex);
             Informer.Error(ex.Message);
         }
+
+        public static string FormatMessage(Exception ex)
+        {
+            return ex.Message;
+        }
     }
 }

@@ -23,7 +23,7 @@ namespace Cyleno.Backup.UI.Common
     public static class CWizardPageHelper
     {
         /// <summary>Asks each validating control of the page; the first failure is shown.</summary>
-        public static bool Validate(WizardPage page)
+        public static bool Validate(Control page)
         {
             foreach (var validator in page.Controls.OfType<IWizardPageValidator>())
             {

@@ -63,7 +63,7 @@ namespace Cyleno.Backup.UI
     /// Summary of a restore before it starts: VM, restore point and the helper appliance host
     /// (loaded from the saved appliance settings).
     /// </summary>
-    public class HpReadyToApplyPage : UserControl, IWizardPageView
+    public partial class HpReadyToApplyPage : UserControl, IWizardPageView
     {
         private readonly Label _summary = new Label { Dock = DockStyle.Fill, Font = new Font(FontFamily.GenericMonospace, 9f) };
         private IHpSourceController _controller;

@@ -32,12 +32,6 @@ namespace Cyleno.Backup.Model
         EListPlatforms = EVmware | EHyperVEx | EPhysical
     }
 
-    public enum EHvGeneration
-    {
-        Gen1 = 1,
-        Gen2 = 2
-    }
-
     public struct CRestoreSessionUid
     {
         public static readonly CRestoreSessionUid None = new CRestoreSessionUid();
@@ -64,7 +58,7 @@ namespace Cyleno.Backup.Model
     /// <summary>
     /// A restore point (object in backup) of one VM.
     /// </summary>
-    public class COib
+    public partial class COib
     {
         internal readonly StubPoint Point;
 
@@ -95,7 +89,7 @@ namespace Cyleno.Backup.Model
     /// <summary>
     /// One backed-up object (VM) of a backup with its restore points, oldest first.
     /// </summary>
-    public class CObjectOibs
+    public partial class CObjectOibs
     {
         internal readonly StubVm Vm;
 
@@ -145,7 +139,7 @@ namespace Cyleno.Backup.Model
     /// A host of the backup server's inventory.
     /// </summary>
     [Serializable]
-    public class CDBHost
+    public partial class CDBHost
     {
         public Guid Id { get; set; }
         public string Name { get; set; }

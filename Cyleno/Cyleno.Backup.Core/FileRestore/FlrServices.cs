@@ -50,7 +50,7 @@ namespace Cyleno.Backup.Core
     /// <summary>
     /// Reads backup objects from the backup server's database.
     /// </summary>
-    public class SDbMethodsInterceptorThreadRouter
+    public partial class SDbMethodsInterceptorThreadRouter
     {
         public static readonly SDbMethodsInterceptorThreadRouter DbMethodsInterceptorInstance = new SDbMethodsInterceptorThreadRouter();
 
