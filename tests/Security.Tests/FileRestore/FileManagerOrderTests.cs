@@ -1,0 +1,29 @@
+using System;
+using System.IO;
+using System.Linq;
+using Cyleno.Backup.Core.Restore;
+using Cyleno.Backup.FileRestore;
+using Xunit;
+
+namespace Security.Tests.FileRestore
+{
+    [Collection("FileRestore")]
+    public class FileManagerOrderTests
+    {
+        [Fact]
+        public void MountedContent_FoldersFirst_EachByNameIgnoringCase()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "flr-order-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "zeta"));
+            Directory.CreateDirectory(Path.Combine(root, "Alpha"));
+            File.WriteAllText(Path.Combine(root, "b.txt"), "b");
+            File.WriteAllText(Path.Combine(root, "A.txt"), "a");
+            var commander = new CFlrFileCommander(root);
+
+            using (var form = new FileManagerForm(commander, "esx01", root, commander.GetContent(string.Empty), null, paths => { }, null))
+                Assert.Equal(new[] { "Alpha", "zeta", "A.txt", "b.txt" }, form.Entries.Select(e => e.Name));
+
+            Directory.Delete(root, true);
+        }
+    }
+}
