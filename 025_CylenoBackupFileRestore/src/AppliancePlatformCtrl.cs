@@ -11,7 +11,8 @@ namespace Cyleno.Backup.FileRestore
 {
     /// <summary>
     /// Helper appliance settings: host, resource pool (VMware), network and addressing. Every
-    /// change goes straight to the controller's appliance options.
+    /// change goes straight to the controller's appliance options; the wizard can finish once a
+    /// host is chosen.
     /// </summary>
     public partial class AppliancePlatformCtrl : UserControl, IWizardPageView
     {
@@ -23,6 +24,7 @@ namespace Cyleno.Backup.FileRestore
         private readonly TextBox _mask = new TextBox();
         private readonly TextBox _gateway = new TextBox();
         private LinFlrController _controller;
+        private WizardCtrl _wizard;
         private bool _loading;
 
         public AppliancePlatformCtrl()
@@ -69,6 +71,7 @@ namespace Cyleno.Backup.FileRestore
         public void Init(LinFlrController controller, WizardCtrl wizard)
         {
             _controller = controller;
+            _wizard = wizard;
         }
 
         public ComboBox HostBox => _host;
@@ -103,6 +106,8 @@ namespace Cyleno.Backup.FileRestore
         private void FillHostObjects()
         {
             var host = _controller.ApplianceHost;
+            if (host != null)
+                _wizard.AllowFinish();
             _pool.Visible = _controller.AppliencePlatform == EPlatform.Vmware;
             if (host != null && _pool.Visible)
                 _pool.Init(host, _controller.GetResourcePoolName, _controller.ApplianceResourcePoolRef, LinuxFlrHelper.ViHierarchyCache);

@@ -34,6 +34,9 @@ namespace Cyleno.Backup.FileRestore
             InitializeComponent();
         }
 
+        /// <summary>Layouts with the log page restore in the wizard; the others after Finish.</summary>
+        internal bool HasLogPage => _wizard.WizardPages.Contains(_wpLog);
+
         public string Reason
         {
             get

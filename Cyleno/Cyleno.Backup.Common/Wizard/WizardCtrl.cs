@@ -160,10 +160,16 @@ namespace Cyleno.Backup.Common.Wizard
             UpdateButtons();
         }
 
-        /// <summary>Finish stays unavailable until the wizard leaves the current page.</summary>
+        /// <summary>Finish stays unavailable on the current page until the page allows it.</summary>
         public void DisallowFinish()
         {
             _finishDisallowed = true;
+            UpdateButtons();
+        }
+
+        public void AllowFinish()
+        {
+            _finishDisallowed = false;
             UpdateButtons();
         }
 

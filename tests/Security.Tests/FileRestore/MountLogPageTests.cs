@@ -59,6 +59,31 @@ namespace Security.Tests.FileRestore
         }
 
         [Fact]
+        public void ApplianceLayout_FinishOnceHostChosen_ProgramRestoresAfterWizard()
+        {
+            using (var wizard = StartWithPoint(Backup1, Web01, "33333333-0000-0000-0000-000000000002"))
+            {
+                Assert.True(Next(wizard));
+                Assert.True(Next(wizard));
+                var finish = Field<System.Windows.Forms.Button>(Wizard(wizard), "_btnFinish");
+                Assert.True(finish.Enabled);
+                finish.PerformClick();
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, wizard.DialogResult);
+
+                WhenOpen<FileManagerForm>(fm =>
+                {
+                    fm.Navigate("etc");
+                    fm.Select("nginx.conf");
+                    fm.RestoreSelected();
+                    fm.Close();
+                });
+                Program.RestoreAfterFinish(wizard, Field<LinFlrController>(wizard, "_controller"));
+
+                Assert.Contains("listen 80;", File.ReadAllText(Path.Combine(DataDir, "BackupServerData/vms/web01/etc/nginx.conf")));
+            }
+        }
+
+        [Fact]
         public void SanSnapshot_ReadyThenLog_MountsSnapshot()
         {
             using (var wizard = Start("VBRFreeContext=false", "VBRBackupId=" + SanBackup, "VBRHierarchyObjId=" + App01,

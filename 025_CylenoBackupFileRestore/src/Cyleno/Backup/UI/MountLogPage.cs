@@ -169,7 +169,7 @@ namespace Cyleno.Backup.UI
         }
 
 
-        private static void FinalizeFLRSession(CFlrJobMediator mediator)
+        internal static void FinalizeFLRSession(CFlrJobMediator mediator)
         {
             Log.Message("[UI] Finalizing FLR.");
             // EnableFinish must come before WaitForStop, or the wait has nothing to release it.
@@ -181,7 +181,7 @@ namespace Cyleno.Backup.UI
             mediator.CheckForFLRException();
         }
 
-        private static void ShowFileManager(CFlrJobMediator flrMediator)
+        internal static void ShowFileManager(CFlrJobMediator flrMediator)
         {
             Log.Message("[UI] Starting file manager.");
             CFLRReadyEventArgs flrData = flrMediator.FLRReadyEventArgs;
@@ -284,7 +284,7 @@ namespace Cyleno.Backup.UI
 
 
 
-        private static void DoFlrInit(CFlrJobMediator flrMediator)
+        internal static void DoFlrInit(CFlrJobMediator flrMediator)
         {
             Log.Message("[UI] Waiting until FLR will be ready to restore files.");
             using (var waitForm = new WaitingForm())
