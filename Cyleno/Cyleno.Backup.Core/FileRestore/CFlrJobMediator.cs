@@ -213,6 +213,8 @@ namespace Cyleno.Backup.Core.Restore.Linux
 
         public void Dispose()
         {
+            if (Error != null)
+                Session.Record.AddLog("Failed", Error.Message);
             Session.Record.Stop(Error != null);
         }
     }
