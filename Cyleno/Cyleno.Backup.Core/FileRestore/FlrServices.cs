@@ -72,8 +72,6 @@ namespace Cyleno.Backup.Core
         public Guid Id => Record.Id;
         public string State => Record.State;
         public string Result => Record.Result;
-        public string Reason => Record.Reason;
-        public string Initiator => Record.Initiator;
         public List<StubLogRecord> LogRecords { get { lock (Record.Log) return Record.Log.ToList(); } }
 
         public event Action Changed
