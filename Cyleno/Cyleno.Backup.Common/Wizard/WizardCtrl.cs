@@ -74,14 +74,15 @@ namespace Cyleno.Backup.Common.Wizard
             WizardPages.Changed += (s, e) => { if (_current >= WizardPages.Count) _current = WizardPages.Count - 1; ShowCurrent(); };
 
             _title.Font = new Font(Font, FontStyle.Bold);
-            _title.SetBounds(10, 8, 600, 18);
-            _title.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
-            _description.SetBounds(20, 28, 590, 34);
-            _description.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
-            _image.SetBounds(640, 2, 64, 64);
-            _image.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            _title.Dock = DockStyle.Top;
+            _title.Height = 22;
+            _description.Dock = DockStyle.Fill;
+            _description.Padding = new Padding(10, 0, 0, 0);
+            _image.Dock = DockStyle.Right;
+            _image.Width = 64;
             _image.SizeMode = PictureBoxSizeMode.Zoom;
-            _header.Controls.AddRange(new Control[] { _title, _description, _image });
+            _header.Controls.AddRange(new Control[] { _description, _title, _image });
+            _header.Padding = new Padding(10, 6, 4, 2);
             _header.Dock = DockStyle.Top;
             _header.Height = 68;
             _header.BackColor = SystemColors.Window;
