@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Cyleno.Backup.Common;
 using Cyleno.Backup.Core;
 using Cyleno.Controls;
-using Cyleno.Backup.Model;
 using Cyleno.Backup.UI;
 
 namespace Cyleno.Backup.FileRestore

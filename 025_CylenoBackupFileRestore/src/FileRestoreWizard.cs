@@ -7,11 +7,10 @@ using Cyleno.Backup.Core;
 using Cyleno.Backup.Core.Common;
 using Cyleno.Backup.UI.Common;
 using Cyleno.Controls;
-using Cyleno.Backup.Model;
+using Cyleno.Backup.Core.Explorers;
 using Cyleno.Backup.FileRestore.Properties;
 using Cyleno.Backup.UI;
 using Cyleno.Backup.Core.Restore.Linux;
-using Cyleno.Backup.Core.Explorers;
 
 namespace Cyleno.Backup.FileRestore
 {
