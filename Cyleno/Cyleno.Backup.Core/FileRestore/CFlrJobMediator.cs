@@ -198,8 +198,8 @@ namespace Cyleno.Backup.Core.Restore.Linux
     }
 
     /// <summary>
-    /// Holds a restore session of the backup server open; disposing ends it, failed when the
-    /// restore reported an error.
+    /// Holds a restore session of the backup server open; the restorer or, at the latest,
+    /// disposing ends it, failed when the restore reported an error.
     /// </summary>
     public class CLinuxFlrSessionHolder : IDisposable
     {
@@ -211,11 +211,19 @@ namespace Cyleno.Backup.Core.Restore.Linux
         public CRestoreSession Session { get; }
         public Exception Error { get; set; }
 
-        public void Dispose()
+        /// <summary>Ends the session, failed when the restore reported an error.</summary>
+        public void EndSession()
         {
+            if (Session.State == "Stopped")
+                return;
             if (Error != null)
                 Session.Record.AddLog("Failed", Error.Message);
             Session.Record.Stop(Error != null);
+        }
+
+        public void Dispose()
+        {
+            EndSession();
         }
     }
 
@@ -279,9 +287,11 @@ namespace Cyleno.Backup.Core.Restore.Linux
             record.AddLog("Success", "Guest OS credentials accepted for " + creds.UserName);
         }
 
+        /// <summary>Stops the appliance and ends the session before the worker reports completion.</summary>
         public void Dispose()
         {
             _session.Record.AddLog("Success", "Helper appliance stopped");
+            _holder.EndSession();
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Security.Tests.FileRestore
     [Collection("FileRestore")]
     public class MountLogPageTests
     {
-        /// <summary>Goes from the current page to the log page and waits until the restore is done.</summary>
+        /// <summary>Goes from the current page to the log page and waits until the restore is done and the wizard unblocked.</summary>
         private static string[] RunToLog(LinFlrWizard wizard)
         {
             var page = Field<MountLogPage>(wizard, "_wpcLog");
@@ -23,7 +23,7 @@ namespace Security.Tests.FileRestore
             page.RestoreDone += (s, e) => done = true;
             while (Current(wizard) != "Restore")
                 Assert.True(Next(wizard));
-            Pump(() => done);
+            Pump(() => done && !Field<bool>(wizard, "_isInProgress"));
             return Field<SessionLogCtrl>(page, "_xmlLog").Lines.ToArray();
         }
 
