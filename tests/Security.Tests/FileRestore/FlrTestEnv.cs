@@ -29,6 +29,8 @@ namespace Security.Tests.FileRestore
         {
             Environment.SetEnvironmentVariable("CYLENO_INFORMER_AUTO", "Yes");
             var source = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
+            if (DataDir != null)
+                Directory.Delete(DataDir, true);
             DataDir = Path.Combine(Path.GetTempPath(), "flr-" + Guid.NewGuid().ToString("N"));
             foreach (var file in Directory.GetFiles(Path.Combine(source, "BackupServerData"), "*", SearchOption.AllDirectories).Append(Path.Combine(source, "BackupServer.xml")))
             {
