@@ -126,7 +126,7 @@ namespace Cyleno.Backup.UI
                 OnStartingRestore(EventArgs.Empty);
 
                 // Init must have been called first. A null delegate fails here, and the error is
-                // only logged.
+                // shown to the user.
                 _spec = _getSpec();
 
             
