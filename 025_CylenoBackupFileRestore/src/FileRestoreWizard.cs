@@ -7,10 +7,10 @@ using Cyleno.Backup.Core;
 using Cyleno.Backup.Core.Common;
 using Cyleno.Backup.UI.Common;
 using Cyleno.Controls;
-using Cyleno.Backup.FileRestore.Sources.UI;
+using Cyleno.Backup.Core.Explorers;
 using Cyleno.Backup.FileRestore.Properties;
 using Cyleno.Backup.UI;
-using Cyleno.Backup.UI.Restore;
+using Cyleno.Backup.Core.Restore.Linux;
 
 namespace Cyleno.Backup.FileRestore
 {

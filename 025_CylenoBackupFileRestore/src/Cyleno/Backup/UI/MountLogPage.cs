@@ -126,7 +126,7 @@ namespace Cyleno.Backup.UI
                 OnStartingRestore(EventArgs.Empty);
 
                 // Init must have been called first. A null delegate fails here, and the error is
-                // only logged.
+                // shown to the user.
                 _spec = _getSpec();
 
             
@@ -145,7 +145,7 @@ namespace Cyleno.Backup.UI
             }
             catch (Exception ex)
             {
-                Log.Exception(ex);
+                CCatcher.Show(ex);
             }
             finally
             {
@@ -169,7 +169,7 @@ namespace Cyleno.Backup.UI
         }
 
 
-        private static void FinalizeFLRSession(CFlrJobMediator mediator)
+        internal static void FinalizeFLRSession(CFlrJobMediator mediator)
         {
             Log.Message("[UI] Finalizing FLR.");
             // EnableFinish must come before WaitForStop, or the wait has nothing to release it.
@@ -181,7 +181,7 @@ namespace Cyleno.Backup.UI
             mediator.CheckForFLRException();
         }
 
-        private static void ShowFileManager(CFlrJobMediator flrMediator)
+        internal static void ShowFileManager(CFlrJobMediator flrMediator)
         {
             Log.Message("[UI] Starting file manager.");
             CFLRReadyEventArgs flrData = flrMediator.FLRReadyEventArgs;
@@ -284,10 +284,15 @@ namespace Cyleno.Backup.UI
 
 
 
-        private static void DoFlrInit(CFlrJobMediator flrMediator)
+        internal static void DoFlrInit(CFlrJobMediator flrMediator)
         {
             Log.Message("[UI] Waiting until FLR will be ready to restore files.");
-            flrMediator.EnableInit();
+            using (var waitForm = new WaitingForm())
+            using (new CFlrInitEventHandler(waitForm, flrMediator))
+            {
+                flrMediator.EnableInit();
+                waitForm.ShowDialogUntil(() => flrMediator.IsInitFinished);
+            }
             flrMediator.WaitForInitDone();
         }
 
