@@ -287,12 +287,21 @@ namespace Cyleno.Backup.UI
         internal static void DoFlrInit(CFlrJobMediator flrMediator)
         {
             Log.Message("[UI] Waiting until FLR will be ready to restore files.");
-            using (var waitForm = new WaitingForm())
-            using (new CFlrInitEventHandler(waitForm, flrMediator))
+            Action showWaiting = () =>
             {
-                flrMediator.EnableInit();
-                waitForm.ShowDialogUntil(() => flrMediator.IsInitFinished);
-            }
+                using (var waitForm = new WaitingForm())
+                using (new CFlrInitEventHandler(waitForm, flrMediator))
+                {
+                    flrMediator.EnableInit();
+                    waitForm.ShowDialogUntil(() => flrMediator.IsInitFinished);
+                }
+            };
+            // The waiting form runs on the open window's thread, where the credentials dialog goes too.
+            var wnd = FileManagerForm.FindForm4SyncInvoke();
+            if (wnd != null && wnd.InvokeRequired)
+                wnd.Invoke(showWaiting);
+            else
+                showWaiting();
             flrMediator.WaitForInitDone();
         }
 
