@@ -26,12 +26,6 @@ namespace Security.Tests.Setup
         private readonly string m_root = Path.Combine(Path.GetTempPath(), "setup-tests-" + Guid.NewGuid().ToString("N"));
         private readonly VmMsiSession m_session = new VmMsiSession();
 
-        static SetupExtensionTests()
-        {
-            if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
-                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "Security.Tests.registry"));
-        }
-
         public SetupExtensionTests()
         {
             Directory.CreateDirectory(m_root);
