@@ -127,12 +127,16 @@ namespace Cyleno.Backup.UI
                 DialogResult = DialogResult.Cancel;
         }
 
-        /// <summary>Shows the form modally unless done() already holds; it closes when hidden.</summary>
+        /// <summary>Shows the form modally until done() holds (checked every 200 ms) or it is hidden.</summary>
         public void ShowDialogUntil(Func<bool> done)
         {
-            Shown += (s, e) => { if (done()) Hide(); };
-            if (!done())
-                ShowDialog();
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) => { if (done()) Hide(); };
+                timer.Start();
+                if (!done())
+                    ShowDialog();
+            }
         }
     }
 }

@@ -173,23 +173,28 @@ namespace Cyleno.Backup.Core.Restore.Linux
             FlrProgressEvent?.Invoke(new CFlrProgressEventArgs(message));
         }
 
+        // Handlers run before the signal, so none runs after the UI side has moved on.
         public void OnFLRInitDone(CFLRReadyEventArgs e)
         {
             FLRReadyEventArgs = e;
-            _initDoneOrCompleted.Set();
             FlrInitDoneEvent?.Invoke(e);
+            _initDoneOrCompleted.Set();
         }
 
         public void OnFLRCompleted(CFlrCompletedEventArgs e)
         {
             _completed = e;
+            FlrCompletedEvent?.Invoke(e);
             _initDoneOrCompleted.Set();
             _stopped.Set();
-            FlrCompletedEvent?.Invoke(e);
         }
 
+        /// <summary>Releases a worker still waiting for the UI and waits until it has stopped.</summary>
         public void Dispose()
         {
+            _initEnabled.Set();
+            _finishEnabled.Set();
+            _stopped.WaitOne();
             _initEnabled.Close();
             _initDoneOrCompleted.Close();
             _finishEnabled.Close();
