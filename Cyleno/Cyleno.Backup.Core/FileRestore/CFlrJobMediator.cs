@@ -184,9 +184,15 @@ namespace Cyleno.Backup.Core.Restore.Linux
         public void OnFLRCompleted(CFlrCompletedEventArgs e)
         {
             _completed = e;
-            FlrCompletedEvent?.Invoke(e);
-            _initDoneOrCompleted.Set();
-            _stopped.Set();
+            try
+            {
+                FlrCompletedEvent?.Invoke(e);
+            }
+            finally
+            {
+                _initDoneOrCompleted.Set();
+                _stopped.Set();
+            }
         }
 
         /// <summary>Releases a worker still waiting for the UI and waits until it has stopped.</summary>
