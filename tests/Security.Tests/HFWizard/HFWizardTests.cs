@@ -20,7 +20,8 @@ namespace Security.Tests.HFWizard
         const string ProductCode = "{6A1C3F2E-0D1B-4C55-9E61-2B7E8A0C4D11}";
         const string ComponentId = "{0F4E2A77-3B9C-4E2D-8C1A-5D6E7F809A1B}";
         const string LicenseComponentId = "{9090D845-9608-45B7-AC95-51B3B4818B86}";
-        const string RegKey = @"SOFTWARE\CylenoHFWizardTest";
+        // Mono's machine registry is one for all processes: a key of this run alone.
+        readonly string RegKey = @"SOFTWARE\CylenoHFWizardTest" + Guid.NewGuid().ToString("N");
         // Linux keeps the low 8 bits of an exit code: 1603 arrives as 67.
         const int ExitFailure = HotfixCmd.ExitCodeInstallFailure & 0xFF;
 
@@ -99,7 +100,7 @@ namespace Security.Tests.HFWizard
             return string.Concat(new DirectoryInfo(logDir).GetFiles("*.log").Where(f => f.LastWriteTime >= _start).Select(f => File.ReadAllText(f.FullName)));
         }
 
-        static string RegValue()
+        string RegValue()
         {
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(RegKey))
             {
