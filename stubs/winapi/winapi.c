@@ -698,18 +698,6 @@ void *LoadLibraryW(const WCHAR *file)
     return NULL;
 }
 
-void *GetProcAddress(void *module, const char *name)
-{
-    errno = ERROR_INVALID_HANDLE;
-    return NULL;
-}
-
-BOOL FreeLibrary(void *module)
-{
-    errno = ERROR_INVALID_HANDLE;
-    return 0;
-}
-
 /* ---- advapi32 ---- */
 
 void *OpenSCManagerW(const WCHAR *machine, const WCHAR *database, uint32_t access)
