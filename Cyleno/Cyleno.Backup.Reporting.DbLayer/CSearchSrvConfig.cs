@@ -3,7 +3,7 @@ using Cyleno.Common.Remoting;
 
 namespace Cyleno.Backup.Reporting.DbLayer {
     /// <summary>
-    /// A search server the catalog indexes backups on: id, host, port, credentials, catalog folder and share, description.
+    /// A search server the catalog indexes backups on: id, host, port and credentials (nothing here reads the catalog folder, share or description).
     /// </summary>
     [Serializable]
     public class CSearchSrvConfig {
@@ -13,17 +13,11 @@ namespace Cyleno.Backup.Reporting.DbLayer {
             this.Host = host;
             this.Port = port;
             this.Credential = credential;
-            this.CatalogPath = catalogPath;
-            this.CatalogShare = catalogShare;
-            this.Description = description;
         }
 
         public Guid Id { get; private set; }
         public String Host { get; private set; }
         public Int32 Port { get; private set; }
         public CNetworkCredential Credential { get; private set; }
-        public String CatalogPath { get; private set; }
-        public String CatalogShare { get; private set; }
-        public String Description { get; private set; }
     }
 }

@@ -24,9 +24,5 @@ namespace Cyleno.Core.Security {
         /// Null when the name holds no domain.
         /// </summary>
         public string Domain { get; private set; }
-
-        public override string ToString() {
-            return Domain == null ? UserName : Domain + "\\" + UserName;
-        }
     }
 }
