@@ -74,10 +74,6 @@ namespace Cyleno.Backup.FileRestore
             _wizard = wizard;
         }
 
-        public ComboBox HostBox => _host;
-        public ComboBox NetworkBox => _network;
-        public ResourcePoolCtrl PoolCtrl => _pool;
-
         /// <summary>Loads the saved appliance settings of the restore's platform and shows them.</summary>
         public void UpdateView()
         {

@@ -59,8 +59,6 @@ namespace Cyleno.Backup.FileRestore
             _list.SetObjects(content);
         }
 
-        public IReadOnlyList<ESXFileSystemInfo> Entries => _list.Objects;
-
         private static int Compare(ESXFileSystemInfo a, ESXFileSystemInfo b)
         {
             int result = 0;
@@ -97,15 +95,6 @@ namespace Cyleno.Backup.FileRestore
             _updateActivity?.Invoke();
             _restoreToOriginal(paths);
             _status.Text = string.Format("{0} item(s) restored to the original location.", paths.Count);
-        }
-
-        /// <summary>Selects the entries with these names, as the user does.</summary>
-        public void Select(params string[] names)
-        {
-            _list.SelectedIndices.Clear();
-            for (int i = 0; i < _list.Objects.Count; i++)
-                if (names.Contains(_list.Objects[i].Name))
-                    _list.SelectedIndices.Add(i);
         }
 
         private static void SafeExecute(Action action)

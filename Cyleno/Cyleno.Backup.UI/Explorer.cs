@@ -214,15 +214,6 @@ namespace Cyleno.Backup.UI.Explorer
             _controller = controller;
         }
 
-        public IReadOnlyList<COib> Points => _list.Items.Cast<ListViewItem>().Select(i => (COib)i.Tag).ToList();
-
-        /// <summary>Selects the point as a user click does.</summary>
-        public void SelectPoint(COib oib)
-        {
-            foreach (ListViewItem item in _list.Items)
-                item.Selected = ((COib)item.Tag).Id == oib.Id;
-        }
-
         public void UpdateView()
         {
             var selected = _controller.SelectedRestorePoint;

@@ -75,8 +75,6 @@ namespace Cyleno.Backup.UI
 
         public string VmName { get; set; }
 
-        public string Summary => _summary.Text;
-
         public void Init(IHpSourceController controller)
         {
             _controller = controller;

@@ -120,8 +120,6 @@ namespace Cyleno.Backup.UI.Common.Sessions
             Controls.Add(_list);
         }
 
-        public IEnumerable<string> Lines => _list.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text)));
-
         public void Update(IReportModel model)
         {
             var session = model as CRestoreSessionModel;

@@ -21,7 +21,7 @@ namespace Security.Tests.FileRestore
             var commander = new CFlrFileCommander(root);
 
             using (var form = new FileManagerForm(commander, "esx01", root, commander.GetContent(string.Empty), null, paths => { }, null))
-                Assert.Equal(new[] { "Alpha", "zeta", "A.txt", "b.txt" }, form.Entries.Select(e => e.Name));
+                Assert.Equal(new[] { "Alpha", "zeta", "A.txt", "b.txt" }, FlrTestEnv.Entries(form));
 
             Directory.Delete(root, true);
         }

@@ -7,6 +7,8 @@ using System.Threading;
 using System.Windows.Forms;
 using Cyleno.Backup.Common.Wizard;
 using Cyleno.Backup.FileRestore;
+using Cyleno.Backup.Model;
+using Cyleno.Backup.UI.Explorer;
 using Cyleno.Backup.ServerStub;
 
 namespace Security.Tests.FileRestore
@@ -51,6 +53,26 @@ namespace Security.Tests.FileRestore
 
         public static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+        public static List<COib> Points(FexRestorePointPage page) =>
+            Field<ListView>(page, "_list").Items.Cast<ListViewItem>().Select(i => (COib)i.Tag).ToList();
+
+        /// <summary>Selects the point as a user click does.</summary>
+        public static void SelectPoint(FexRestorePointPage page, COib oib)
+        {
+            foreach (ListViewItem item in Field<ListView>(page, "_list").Items)
+                item.Selected = ((COib)item.Tag).Id == oib.Id;
+        }
+
+        public static List<string> Entries(FileManagerForm fm) => Field<CLinFlrListView>(fm, "_list").Objects.Select(e => e.Name).ToList();
+
+        /// <summary>Selects the file manager's entry with this name, as the user does.</summary>
+        public static void SelectEntry(FileManagerForm fm, string name)
+        {
+            var list = Field<CLinFlrListView>(fm, "_list");
+            list.SelectedIndices.Clear();
+            list.SelectedIndices.Add(list.Objects.ToList().FindIndex(e => e.Name == name));
+        }
 
         public static WizardCtrl Wizard(LinFlrWizard wizard) => Field<WizardCtrl>(wizard, "_wizard");
 

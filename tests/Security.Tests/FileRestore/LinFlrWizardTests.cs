@@ -26,7 +26,7 @@ namespace Security.Tests.FileRestore
                 var vmPage = Field<ExplorerVMPage>(wizard, "_wpcVirtualMachines");
                 vmPage.SelectVm(CObjectOibs.Get(new Guid(Backup1), new Guid(Web01), Guid.Empty));
                 Assert.True(Next(wizard));
-                var points = Field<FexRestorePointPage>(wizard, "_wpcRestorePoints").Points;
+                var points = Points(Field<FexRestorePointPage>(wizard, "_wpcRestorePoints"));
                 Assert.Equal(new[] { "33333333-0000-0000-0000-000000000002", "33333333-0000-0000-0000-000000000001" }, points.Select(p => p.Id.ToString()));
 
                 vmPage.SelectVm(CObjectOibs.Get(new Guid(SanBackup), new Guid(App01), Guid.Empty));
@@ -45,7 +45,7 @@ namespace Security.Tests.FileRestore
                 Assert.Equal(Cyleno.Backup.FileRestore.Properties.Resources.e_RPNotSelected, Informer.LastMessage);
 
                 var page = Field<FexRestorePointPage>(wizard, "_wpcRestorePoints");
-                page.SelectPoint(page.Points[0]);
+                SelectPoint(page, Points(page)[0]);
                 Assert.True(Next(wizard));
                 Assert.Equal("Reason", Current(wizard));
             }
@@ -62,7 +62,7 @@ namespace Security.Tests.FileRestore
             {
                 Assert.Equal(new[] { "Reason", "Ready", "Restore" }, Titles(wizard));
                 Assert.Equal("Ready", Current(wizard));
-                var summary = Field<HpReadyToApplyPage>(wizard, "_wpcHpReadyToApplyPage").Summary;
+                var summary = Field<Label>(Field<HpReadyToApplyPage>(wizard, "_wpcHpReadyToApplyPage"), "_summary").Text;
                 Assert.Contains("app01", summary);
                 Assert.Contains("esx01.lab.local", summary);
             }
@@ -74,19 +74,21 @@ namespace Security.Tests.FileRestore
             using (var wizard = Start("VBRFreeContext=false", "VBRBackupId=" + Backup1, "VBRHierarchyObjId=" + Web01))
             {
                 var page = Field<FexRestorePointPage>(wizard, "_wpcRestorePoints");
-                page.SelectPoint(page.Points[0]);
+                SelectPoint(page, Points(page)[0]);
                 Assert.True(Next(wizard));
                 Assert.True(Next(wizard));
                 Assert.Equal("Helper Appliance", Current(wizard));
 
                 var appliance = Field<AppliancePlatformCtrl>(wizard, "_wpcAppliancePlatformCtrl");
-                Assert.Equal("esx01.lab.local", appliance.HostBox.SelectedItem.ToString());
-                Assert.Equal(new[] { "esx01.lab.local" }, appliance.HostBox.Items.Cast<object>().Select(h => h.ToString()));
-                Assert.Equal(new[] { "VM Network", "Backup Network" }, appliance.NetworkBox.Items.Cast<object>().Select(n => n.ToString()));
-                Assert.True(appliance.PoolCtrl.Visible);
+                var host = Field<ComboBox>(appliance, "_host");
+                var network = Field<ComboBox>(appliance, "_network");
+                Assert.Equal("esx01.lab.local", host.SelectedItem.ToString());
+                Assert.Equal(new[] { "esx01.lab.local" }, host.Items.Cast<object>().Select(h => h.ToString()));
+                Assert.Equal(new[] { "VM Network", "Backup Network" }, network.Items.Cast<object>().Select(n => n.ToString()));
+                Assert.True(Field<ResourcePoolCtrl>(appliance, "_pool").Visible);
 
                 var controller = Field<LinFlrController>(wizard, "_controller");
-                appliance.NetworkBox.SelectedIndex = 1;
+                network.SelectedIndex = 1;
                 Assert.Equal("Backup Network", controller.ApplianceNetworkInfo.Name);
                 var ip = Field<TextBox>(appliance, "_ip");
                 Assert.False(ip.Enabled);

@@ -24,14 +24,15 @@ namespace Security.Tests.FileRestore
             while (Current(wizard) != "Restore")
                 Assert.True(Next(wizard));
             Pump(() => done && !Field<bool>(wizard, "_isInProgress"));
-            return Field<SessionLogCtrl>(page, "_xmlLog").Lines.ToArray();
+            return Field<System.Windows.Forms.ListView>(Field<SessionLogCtrl>(page, "_xmlLog"), "_list").Items.Cast<System.Windows.Forms.ListViewItem>()
+                .Select(i => string.Join(" ", i.SubItems.Cast<System.Windows.Forms.ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
         }
 
         private static LinFlrWizard StartWithPoint(string backup, string vm, string point)
         {
             var wizard = Start("VBRFreeContext=false", "VBRBackupId=" + backup, "VBRHierarchyObjId=" + vm);
             var page = Field<FexRestorePointPage>(wizard, "_wpcRestorePoints");
-            page.SelectPoint(page.Points.Single(p => p.Id == new Guid(point)));
+            SelectPoint(page, Points(page).Single(p => p.Id == new Guid(point)));
             return wizard;
         }
 
@@ -43,9 +44,9 @@ namespace Security.Tests.FileRestore
                 string[] root = null;
                 WhenOpen<FileManagerForm>(fm =>
                 {
-                    root = fm.Entries.Select(e => e.Name).ToArray();
+                    root = Entries(fm).ToArray();
                     fm.Navigate("opt/app");
-                    fm.Select("app.conf");
+                    SelectEntry(fm, "app.conf");
                     fm.RestoreSelected();
                     fm.Close();
                 });
@@ -73,7 +74,7 @@ namespace Security.Tests.FileRestore
                 WhenOpen<FileManagerForm>(fm =>
                 {
                     fm.Navigate("etc");
-                    fm.Select("nginx.conf");
+                    SelectEntry(fm, "nginx.conf");
                     fm.RestoreSelected();
                     fm.Close();
                 });
