@@ -18,7 +18,6 @@ namespace Cyleno.Backup.FileRestore
     public class FileManagerForm : Form
     {
         private readonly CFlrFileCommander _commander;
-        private readonly CRestoreSession _session;
         private readonly Action<IEnumerable<string>> _restoreToOriginal;
         private readonly Action _updateActivity;
         private readonly TextBox _path = new TextBox { ReadOnly = true, Dock = DockStyle.Top };
@@ -31,7 +30,6 @@ namespace Cyleno.Backup.FileRestore
             CRestoreSession session, Action<IEnumerable<string>> restoreToOriginalHandler, Action updateActivityAction)
         {
             _commander = fileCommander;
-            _session = session;
             _restoreToOriginal = restoreToOriginalHandler;
             _updateActivity = updateActivityAction;
             Text = "{0} at {1} - Backup Browser";

@@ -149,23 +149,15 @@ namespace Cyleno.Backup.Core
             EPlatform platform = EPlatform.Vmware)
         {
             ApplianceHostName = applianceHostName;
-            ApplianceHostId = applianceHostId;
-            NetInfo = netInfo;
             RestorePointId = restorePointId;
             Reason = reason;
-            CredentialsId = credentialsId;
             RestoreSessionUid = restoreSessionUid;
-            Platform = platform;
         }
 
         public string ApplianceHostName { get; }
-        public Guid ApplianceHostId { get; }
-        public INetInfo NetInfo { get; }
         public Guid RestorePointId { get; }
         public string Reason { get; }
-        public Guid CredentialsId { get; }
         public CRestoreSessionUid RestoreSessionUid { get; }
-        public EPlatform Platform { get; }
 
         public Model.CFileLevelRestore.CData GetFlrDataForOib(string initiator)
         {
