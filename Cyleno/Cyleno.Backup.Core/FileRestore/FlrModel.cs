@@ -125,13 +125,9 @@ namespace Cyleno.Backup.Model
     /// </summary>
     public class CStorage
     {
-        public Guid Id { get; private set; }
-        public string FilePath { get; private set; }
-
         public static CStorage Find(Guid id)
         {
-            var point = SBackupServer.FindPoint(id);
-            return point == null ? null : new CStorage { Id = id, FilePath = point.Folder };
+            return SBackupServer.FindPoint(id) == null ? null : new CStorage();
         }
     }
 
