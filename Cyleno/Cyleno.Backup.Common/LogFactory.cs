@@ -11,7 +11,7 @@ namespace Cyleno.Backup.Common
     {
         /// <summary>
         /// The log folder: the environment variable CYLENO_LOG_DIR, else the "LogDirectory"
-        /// setting, else Logs beside the program.
+        /// setting (relative to the program folder), else Logs beside the program.
         /// </summary>
         public static string LogDirectory
         {
@@ -21,8 +21,8 @@ namespace Cyleno.Backup.Common
                 if (string.IsNullOrEmpty(dir))
                     dir = ConfigurationManager.AppSettings["LogDirectory"];
                 if (string.IsNullOrEmpty(dir))
-                    dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs");
-                return dir;
+                    dir = "Logs";
+                return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dir);
             }
         }
 
