@@ -75,7 +75,7 @@ namespace Cyleno.EndPoint.Configurator
                     DateTime creationTime = _inputArg.ReadDateTime();
 
                     foreach (CBackupSessionInfo session in CDBManager.Instance.BackupJobsSessions.GetSessionsForJob(backupJob.Id)
-                        .Where(js => js != null && js.CreationTime >= creationTime))
+                        .Where(js => js != null && js.CreationTime.ToUniversalTime() >= creationTime))
                         yield return session;
 
                     break;

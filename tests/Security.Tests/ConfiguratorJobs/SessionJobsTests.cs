@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -31,6 +32,23 @@ namespace Security.Tests.ConfiguratorJobs
             XmlElement result = m_machine.Exec(out exitCode, new[] { "GetSessionsInfo" }.Concat(selector).ToArray());
             Assert.Equal(0, exitCode);
             return result["Data"]["SessionsInfo"];
+        }
+
+        /// <summary>Runs the program in a process of its own under the time zone TZ=Europe/Berlin.</summary>
+        private XmlElement BerlinExec(params string[] args)
+        {
+            string program = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Cyleno.EndPoint.Configurator.exe");
+            string resultFile = Path.Combine(m_machine.Run.Root, "result-" + Guid.NewGuid().ToString("N") + ".xml");
+            var start = new ProcessStartInfo("mono", "\"" + program + "\" Text File \"" + resultFile + "\" " + string.Join(" ", args))
+            {
+                UseShellExecute = false
+            };
+            start.EnvironmentVariables["TZ"] = "Europe/Berlin";
+            using (Process process = Process.Start(start))
+                process.WaitForExit();
+            var document = new XmlDocument();
+            document.Load(resultFile);
+            return document.DocumentElement;
         }
 
         private static string[] SessionIds(XmlElement sessionsInfo)
@@ -120,16 +138,17 @@ namespace Security.Tests.ConfiguratorJobs
         public void GetSessionsInfo_SelectsByUsnCreationTimeAndExistingPoints()
         {
             m_machine.LoadVolumeJob();
-            Exec("RunBackup");
+            BerlinExec("RunBackup");
             Exec("StopBackup");
             XmlElement first = Sessions("Last")["JobSessionWmiView"];
             Thread.Sleep(50);
             DateTime beforeSecond = DateTime.Now;
-            Exec("RunBackup");
+            BerlinExec("RunBackup");
             string second = Sessions("Last")["JobSessionWmiView"]["InstanceUid"].InnerText;
 
             Assert.Equal(new[] { second }, SessionIds(Sessions("Usn", "Text", "Argument", first["Usn"].InnerText)));
-            Assert.Equal(new[] { second }, SessionIds(Sessions("CreationTime", "Text", "Argument", beforeSecond.ToString("O"))));
+            Assert.Equal(new[] { second }, SessionIds(BerlinExec("GetSessionsInfo", "CreationTime", "Text", "Argument",
+                beforeSecond.ToString("O"))["Data"]["SessionsInfo"]));
             XmlElement existing = Sessions("Existing");
             Assert.Equal(new[] { first["InstanceUid"].InnerText, second }, SessionIds(existing));
             Assert.Equal(2, existing.SelectNodes("Points/Point").Count);
