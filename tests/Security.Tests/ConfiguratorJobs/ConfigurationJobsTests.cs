@@ -111,13 +111,17 @@ namespace Security.Tests.ConfiguratorJobs
                 m_machine.LocalTarget("E", "Files")));
             Assert.Equal(0, exitCode);
 
-            XmlElement filter = SaveJob()["SourceInfo"]["EpDiskFilter"];
+            XmlElement job = SaveJob();
+            XmlElement filter = job["SourceInfo"]["EpDiskFilter"];
 
             Assert.Equal("2", filter["BackupMode"].InnerText);
             Assert.Equal("true", filter["BackupUserFolders"].InnerText);
             Assert.Equal(folder, filter["Drive"]["Include"].InnerText);
             Assert.Equal("*.docx", filter["Drive"]["IncludeMask"].InnerText);
             Assert.Equal(1, filter.SelectNodes("Drive/Include").Count);
+            m_machine.Exec(out exitCode, "LoadConfiguration", "Text", "File", m_machine.WriteFile("saved.xml", job.OuterXml));
+            Assert.Equal(0, exitCode);
+            Assert.Equal(job["SourceInfo"].OuterXml, SaveJob()["SourceInfo"].OuterXml);
         }
 
         [Fact]
