@@ -1012,16 +1012,15 @@ BOOL SetupDiGetDeviceInfoListDetailW(void *set, uint8_t *detail)
     return 1;
 }
 
+/* A removed device keeps its element: only SetupDiDeleteDeviceInfo would take it out of the set. */
 BOOL SetupDiEnumDeviceInfo(void *set, int index, SP_DEVINFO_DATA *data)
 {
     struct handle *h = get_handle(set, H_DEVSET);
-    int seen = 0;
-    for (int i = 0; h && i < h->count; i++)
-        if (!h->devs[i].removed && seen++ == index) {
-            memset(data->ClassGuid, 0, 16);
-            data->DevInst = devnode(h->devs[i].id);
-            return 1;
-        }
+    if (h && index >= 0 && index < h->count) {
+        memset(data->ClassGuid, 0, 16);
+        data->DevInst = devnode(h->devs[index].id);
+        return 1;
+    }
     errno = h ? ERROR_NO_MORE_ITEMS : ERROR_INVALID_HANDLE;
     return 0;
 }

@@ -124,15 +124,18 @@ namespace Security.Tests.Setup
         {
             m_session.Components[Service] = new[] { INSTALLSTATE.Local, INSTALLSTATE.Absent };
             m_session.Properties["UPGRADINGPRODUCTCODE"] = "{5B1D3A3C-0000-4000-8000-000000000001}";
-            State("devices", @"ROOT\CYLENOVIRTUALVOLUME\0000|ROOT\CylenoVirtualVolume|oem7.inf|reboot");
+            State("devices", @"ROOT\CYLENOVIRTUALVOLUME\0000|ROOT\CylenoVirtualVolume|oem7.inf",
+                  @"ROOT\CYLENOVIRTUALVOLUME\0001|ROOT\CylenoVirtualVolume|oem7.inf|reboot");
             State("infs", "oem7.inf");
 
             Assert.Equal(3010, RunHost());
+            Assert.Empty(Read("devices"));
+            Assert.Empty(Read("infs"));
             Assert.Equal(0, RunHost());
 
             string[] log = Read("msi.log");
             Assert.Contains("Database action: Upgrading.", log);
-            Assert.Contains("The 1 device(s) are ready to be removed. To remove the devices, reboot the system.", log);
+            Assert.Contains("The 2 device(s) are ready to be removed. To remove the devices, reboot the system.", log);
             Assert.Contains("No devices were removed.", log);
         }
 
