@@ -13,6 +13,7 @@
  *   (a package)    an .msi file here is text, one Property=Value a line: ProductCode, UpgradeCode,
  *                  ProductVersion, ProductName, optional Reboot=1 and Fail=<error code>
  *   components     ProductCode|ComponentId|KeyPath              component key paths
+ *                  (MsiGetComponentPath reports them with backslashes, as Windows does)
  *   patches        ProductCode|PatchCode|Transforms             applied patches
  *   services       Name|State|ProcessId|StartType               State: 1 stopped, 4 running, ...
  *                  (ControlService stop: 4 -> 1, StartService: 1 -> 4; StartType 4 = disabled)
@@ -287,6 +288,10 @@ int MsiGetComponentPathA(const char *product, const char *component, char *buf, 
     if (MsiQueryProductStateA(product) < 0 ||
         find_line("components", 0, product, component, line, sizeof line, f, 3) < 3)
         return -1;
+    snprintf(path, sizeof path, "%s", f[2]);
+    for (char *c = f[2]; *c; c++) /* reported as Windows does, with backslashes */
+        if (*c == '/')
+            *c = '\\';
     n = strlen(f[2]);
     if (buf && len && *len > n)
         strcpy(buf, f[2]);
@@ -296,7 +301,6 @@ int MsiGetComponentPathA(const char *product, const char *component, char *buf, 
         if (small)
             return -3; /* INSTALLSTATE_MOREDATA */
     }
-    snprintf(path, sizeof path, "%s", f[2]);
     return stat(unix_path(path), &st) == 0 ? 3 : 2; /* LOCAL, or ABSENT when the key path is gone */
 }
 
