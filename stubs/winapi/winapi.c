@@ -11,7 +11,9 @@
  *   products       ProductCode|UpgradeCode|Property=Value|...   installed MSI products
  *                  (MsiGetProductInfo reads the Property=Value fields: VersionString, ProductName, ...)
  *   (a package)    an .msi file here is text, one Property=Value a line: ProductCode, UpgradeCode,
- *                  ProductVersion, ProductName, optional Reboot=1 and Fail=<error code>
+ *                  ProductVersion, ProductName, optional Reboot=1 and Fail=<error code>; and its
+ *                  table rows, one Table|Column1|Column2|... a line, e.g. Binary|Name|Data, where
+ *                  a stream (Data) is the hex digits of its bytes
  *   components     ProductCode|ComponentId|KeyPath              component key paths
  *                  (MsiGetComponentPath reports them with backslashes, as Windows does)
  *   patches        ProductCode|PatchCode|Transforms             applied patches
@@ -47,6 +49,7 @@ typedef uint16_t WCHAR;
 #define ERROR_INVALID_HANDLE 6
 #define ERROR_INVALID_DATA 13
 #define ERROR_INVALID_PARAMETER 87
+#define ERROR_OPEN_FAILED 110
 #define ERROR_INSUFFICIENT_BUFFER 122
 #define ERROR_FILENAME_EXCED_RANGE 206
 #define ERROR_INVALID_LEVEL 124
@@ -58,6 +61,7 @@ typedef uint16_t WCHAR;
 #define ERROR_SERVICE_DOES_NOT_EXIST 1060
 #define ERROR_UNKNOWN_PRODUCT 1605
 #define ERROR_UNKNOWN_PROPERTY 1608
+#define ERROR_BAD_QUERY_SYNTAX 1615
 #define ERROR_INF_IN_USE_BY_DEVICES 0xE000023D
 #define ERROR_NO_SUCH_DEVINST 0xE000020B
 #define NTE_BAD_DATA 0x80090005
@@ -374,11 +378,16 @@ uint32_t MsiEnumRelatedProductsW(const WCHAR *upgrade, uint32_t reserved, uint32
     return rc;
 }
 
-/* Records: MSIHANDLE n is records[n - 1]; fields 0..count hold UTF-8 strings. */
+/* Records: MSIHANDLE n is records[n - 1]; fields 0..count hold UTF-8 strings. The other handles
+   are records too: a package (field 0 its path), a database (field 0 its path, fields 1..count its
+   lines), a view (field 0 its table, field 1 the value it selects, db its database, row the next
+   line to fetch); a fetched record keeps its database and line in db and row. */
+enum { R_RECORD, R_PACKAGE, R_DATABASE, R_VIEW };
 struct record {
     uint32_t count;
     char **fields;
-    int package; /* a package handle: field 0 is the package path */
+    int kind;
+    uint32_t db, row;
 };
 static struct record *records[1024];
 
@@ -461,7 +470,7 @@ uint32_t MsiOpenPackageExW(const WCHAR *path, uint32_t options, uint32_t *produc
         return 1619;
     }
     records[*product - 1]->fields[0] = p;
-    records[*product - 1]->package = 1;
+    records[*product - 1]->kind = R_PACKAGE;
     return 0;
 }
 
@@ -470,13 +479,159 @@ uint32_t MsiGetProductPropertyW(uint32_t h, const WCHAR *property, WCHAR *buf, u
 {
     struct record *r = get_record(h);
     char value[2048], *prop = w2u(property);
-    if (!r || !r->package) {
+    if (!r || r->kind != R_PACKAGE) {
         free(prop);
         return ERROR_INVALID_HANDLE;
     }
     package_value(r->fields[0], prop, value, sizeof value);
     free(prop);
     return copy_out(value, buf, len);
+}
+
+/* A database is a package file, its lines held in memory until MsiDatabaseCommit writes them
+   back (every open mode is transacted). */
+uint32_t MsiOpenDatabaseW(const WCHAR *path, void *persist, uint32_t *db)
+{
+    char *p = unix_path(w2u(path)), *line = NULL;
+    size_t size = 0;
+    struct record *d;
+    FILE *fp = fopen(p, "r");
+    if (!fp || !(*db = MsiCreateRecord(0))) {
+        if (fp)
+            fclose(fp);
+        free(p);
+        return ERROR_OPEN_FAILED;
+    }
+    d = records[*db - 1];
+    d->kind = R_DATABASE;
+    d->fields[0] = p;
+    while (getline(&line, &size, fp) > 0) {
+        line[strcspn(line, "\r\n")] = 0;
+        d->fields = realloc(d->fields, (d->count + 2) * sizeof(char *));
+        d->fields[++d->count] = strdup(line);
+    }
+    free(line);
+    fclose(fp);
+    return 0;
+}
+
+/* SELECT ... FROM `Table` [WHERE `<first column>` = ?]: the rows of the table whose first column
+   equals field 1 of the MsiViewExecute parameters (all rows without them); a fetched record holds
+   the row's columns in order (Binary: Name, Data). */
+uint32_t MsiDatabaseOpenViewW(uint32_t db, const WCHAR *query, uint32_t *view)
+{
+    struct record *d = get_record(db);
+    char *q = w2u(query), *from = strstr(q, "FROM `"), *end = from ? strchr(from + 6, '`') : NULL;
+    uint32_t rc = ERROR_BAD_QUERY_SYNTAX;
+    if (!d || d->kind != R_DATABASE)
+        rc = ERROR_INVALID_HANDLE;
+    else if (end && (*view = MsiCreateRecord(1))) {
+        *end = 0;
+        records[*view - 1]->kind = R_VIEW;
+        records[*view - 1]->fields[0] = strdup(from + 6);
+        records[*view - 1]->db = db;
+        rc = 0;
+    }
+    free(q);
+    return rc;
+}
+
+uint32_t MsiViewExecute(uint32_t view, uint32_t params)
+{
+    struct record *v = get_record(view), *p = get_record(params);
+    if (!v || v->kind != R_VIEW)
+        return ERROR_INVALID_HANDLE;
+    free(v->fields[1]);
+    v->fields[1] = p && p->count && p->fields[1] ? strdup(p->fields[1]) : NULL;
+    v->row = 1;
+    return 0;
+}
+
+uint32_t MsiViewFetch(uint32_t view, uint32_t *rec)
+{
+    struct record *v = get_record(view), *d, *r;
+    char *copy, *f[64];
+    int n;
+    if (!v || v->kind != R_VIEW || !(d = get_record(v->db)))
+        return ERROR_INVALID_HANDLE;
+    for (; v->row && v->row <= d->count; v->row++) {
+        copy = strdup(d->fields[v->row]);
+        n = split(copy, f, 64);
+        if (n > 1 && !strcmp(f[0], v->fields[0]) && (!v->fields[1] || !strcmp(f[1], v->fields[1])) &&
+            (*rec = MsiCreateRecord(n - 1))) {
+            r = records[*rec - 1];
+            for (int i = 1; i < n; i++)
+                r->fields[i] = strdup(f[i]);
+            r->db = v->db;
+            r->row = v->row++;
+            free(copy);
+            return 0;
+        }
+        free(copy);
+    }
+    return ERROR_NO_MORE_ITEMS;
+}
+
+/* The stream is read from the file now and kept as the hex digits of its bytes. */
+uint32_t MsiRecordSetStreamW(uint32_t h, uint32_t field, const WCHAR *path)
+{
+    struct record *r = get_record(h);
+    char *p = unix_path(w2u(path)), *hex;
+    FILE *fp = r && field <= r->count ? fopen(p, "rb") : NULL;
+    size_t n = 0;
+    int c;
+    free(p);
+    if (!fp)
+        return !r ? ERROR_INVALID_HANDLE : field > r->count ? ERROR_INVALID_PARAMETER : ERROR_FILE_NOT_FOUND;
+    fseek(fp, 0, SEEK_END);
+    hex = malloc(2 * ftell(fp) + 1);
+    rewind(fp);
+    while ((c = fgetc(fp)) != EOF)
+        n += sprintf(hex + n, "%02x", c);
+    hex[n] = 0;
+    fclose(fp);
+    free(r->fields[field]);
+    r->fields[field] = hex;
+    return 0;
+}
+
+/* Only MSIMODIFY_UPDATE (2) of a record fetched from the view's database: its line becomes
+   Table|field 1|field 2|... */
+uint32_t MsiViewModify(uint32_t view, int mode, uint32_t rec)
+{
+    struct record *v = get_record(view), *r = get_record(rec), *d;
+    size_t n;
+    char *line, *e;
+    if (!v || v->kind != R_VIEW || !r || !(d = get_record(v->db)))
+        return ERROR_INVALID_HANDLE;
+    if (mode != 2 || r->db != v->db || !r->row)
+        return ERROR_INVALID_PARAMETER;
+    n = strlen(v->fields[0]) + 1;
+    for (uint32_t i = 1; i <= r->count; i++)
+        n += (r->fields[i] ? strlen(r->fields[i]) : 0) + 1;
+    e = line = malloc(n);
+    e = stpcpy(e, v->fields[0]);
+    for (uint32_t i = 1; i <= r->count; i++) {
+        *e++ = '|';
+        e = stpcpy(e, r->fields[i] ? r->fields[i] : "");
+    }
+    free(d->fields[r->row]);
+    d->fields[r->row] = line;
+    return 0;
+}
+
+uint32_t MsiDatabaseCommit(uint32_t db)
+{
+    struct record *d = get_record(db);
+    FILE *fp;
+    if (!d || d->kind != R_DATABASE)
+        return ERROR_INVALID_HANDLE;
+    if (!(fp = fopen(d->fields[0], "w")))
+        return ERROR_OPEN_FAILED;
+    for (uint32_t i = 1; i <= d->count; i++)
+        fprintf(fp, "%s\n", d->fields[i]);
+    fclose(fp);
+    return 0;
 }
 
 /* Installs as the package says: its products line (replacing one with the same code); 3010 when

@@ -86,6 +86,26 @@ namespace Security.Tests.HotFix
         }
 
         [Fact]
+        public void FileOperationUpdatesTheProductsCachedPackageAndRollbackRestoresIt()
+        {
+            File.WriteAllText(Path_("new.dll"), "new");
+            File.WriteAllText(Path_("app.dll"), "old");
+            string[] package = { "ProductCode=" + Product, "Binary|AppDll|6f6c64" };
+            File.WriteAllLines(Path_("cached.msi"), package);
+            File.WriteAllText(Path_("products"), Product + "||LocalPackage=" + Path_("cached.msi") + "\n");
+            var op = Op("FileOperation", "FileOperation.dll", Path_("new.dll"), Path_("app.dll"), "true", "false", "false", "false", Product, "AppDll");
+
+            op.Backup();
+            op.Install();
+            Assert.Equal("new", File.ReadAllText(Path_("app.dll")));
+            Assert.Contains("Binary|AppDll|6e6577", File.ReadAllLines(Path_("cached.msi")));
+
+            op.Rollback();
+            Assert.Equal("old", File.ReadAllText(Path_("app.dll")));
+            Assert.Equal(package, File.ReadAllLines(Path_("cached.msi")));
+        }
+
+        [Fact]
         public void RegistryOperationSetsTheValueFromASettingAndRollbackRestoresIt()
         {
             string key = @"Software\SecurityTests\" + Guid.NewGuid().ToString("N");
