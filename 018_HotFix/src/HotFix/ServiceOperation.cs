@@ -210,6 +210,7 @@ namespace HotFix
                     Thread.Sleep(m_nDelayAfterStart * 1000);
 
                     m_waitInterval = false;
+                    newTask.Join();
                 }
             }
             else

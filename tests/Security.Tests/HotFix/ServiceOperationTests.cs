@@ -70,6 +70,21 @@ namespace Security.Tests.HotFix
         }
 
         [Fact]
+        public void ServiceOperationEndsItsProgressThreadBeforeCommitReturns()
+        {
+            Registry.LocalMachine.CreateSubKey(ServiceKey).Close();
+            bool returned = false, lateEvent = false;
+            var op = Op("ServiceOperation", "ServiceOperation.dll", e => { lateEvent |= returned; return null; }, Service, "1");   // DelayAfterStart 1 s
+
+            op.Backup();
+            op.Install();
+            op.Commit();
+            returned = true;
+            Thread.Sleep(300);
+            Assert.False(lateEvent);
+        }
+
+        [Fact]
         public void CheckActiveOperationStopsTheServiceWhenAllowed()
         {
             using (new Mutex(false, "HotFixSvcMutex"))
