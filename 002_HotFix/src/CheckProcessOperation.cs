@@ -78,6 +78,8 @@ namespace HotFix
             {
                 // Names are compared case-insensitively; the path is checked only after a name
                 // match.
+                try
+                {
                 if(string.Compare(proc.ProcessName,processName,true)==0)
                 {
                     // The first module is the process's main executable, so its file name is the
@@ -90,6 +92,12 @@ namespace HotFix
                        result=true;
                        break;
                     }
+                }
+                }
+                catch(System.InvalidOperationException)
+                {
+                    // Mono reads the name only now and throws for a process that has exited since
+                    // the list was taken: it is no running process.
                 }
             }
 

@@ -109,10 +109,18 @@ namespace HotFix
             {
                 // Compares case-insensitively against ProcessName, which excludes the ".exe"
                 // extension, and any same-named process keeps the wait going.
+                try
+                {
                 if (String.Compare(process.ProcessName, processName, true) == 0)
                 {
                     ret = true;
                     break;
+                }
+                }
+                catch (InvalidOperationException)
+                {
+                    // Mono reads the name only now and throws for a process that has exited since
+                    // the list was taken: it is no running process.
                 }
             }
 

@@ -111,6 +111,8 @@ namespace HotFix
             {
                 // Both the name and the path comparisons ignore case, so the path must match
                 // exactly apart from case.
+                try
+                {
                 if (string.Compare(p.ProcessName, processName, true) == 0)
                 {
                     // Modules[0] is the main module, so this is the full path of the running
@@ -121,6 +123,12 @@ namespace HotFix
                     {
                        ret.Add(p);
                     }
+                }
+                }
+                catch (InvalidOperationException)
+                {
+                    // Mono reads the name only now and throws for a process that has exited since
+                    // the list was taken: it is no running process.
                 }
             }
             return ret;
