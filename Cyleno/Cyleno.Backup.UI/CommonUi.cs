@@ -113,10 +113,10 @@ namespace Cyleno.Backup.UI.Common
 
         public void SetObjects(IEnumerable<T> objects)
         {
+            SelectedIndices.Clear();
             _objects = objects.ToList();
             if (Comparer != null)
                 _objects.Sort(Comparer);
-            SelectedIndices.Clear();
             VirtualListSize = _objects.Count;
             Invalidate();
         }
