@@ -11,8 +11,8 @@ namespace Cyleno.Backup.FileRestore
 {
     /// <summary>
     /// Helper appliance settings: host, resource pool (VMware), network and addressing. Every
-    /// change goes straight to the controller's appliance options; the wizard can finish once a
-    /// host is chosen.
+    /// change but the pool goes straight to the controller's appliance options, the pool when they
+    /// are saved; the wizard can finish once a host is chosen.
     /// </summary>
     public partial class AppliancePlatformCtrl : UserControl, IWizardPageView
     {
@@ -96,6 +96,13 @@ namespace Cyleno.Backup.FileRestore
                 _loading = false;
             }
             UpdateIpFields();
+        }
+
+        /// <summary>Saves the controller's appliance settings, with the pool chosen here, for the next run.</summary>
+        public void SaveSettings()
+        {
+            _controller.ApplianceResourcePoolRef = _pool.ResourcePoolRef;
+            _controller.SaveSettings();
         }
 
         /// <summary>The pools and networks of the chosen host.</summary>

@@ -281,7 +281,8 @@ namespace Cyleno.Backup.FileRestore
 
         /// <summary>
         /// The setting is saved only while the page is enabled. Once the user turns it off, this
-        /// wizard never turns it back on.
+        /// wizard never turns it back on. A layout with the appliance page keeps its appliance
+        /// settings for the next run.
         /// </summary>
         private void SaveSettings()
         {
@@ -290,6 +291,8 @@ namespace Cyleno.Backup.FileRestore
                 Settings.Default.FlrWizardReasonPageShow = _wpcRestoreReason.ShowPage;
                 SaveUserSettings();
             }
+            if (_wizard.WizardPages.Contains(_wpApplienceConfig))
+                _wpcAppliancePlatformCtrl.SaveSettings();
             DialogResult = DialogResult.OK;
         }
 

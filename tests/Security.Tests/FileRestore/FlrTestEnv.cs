@@ -15,7 +15,7 @@ namespace Security.Tests.FileRestore
 {
     /// <summary>
     /// Starts the wizard as Program does, over a private copy of the backup server stand-in's
-    /// data; message boxes are answered Yes and recorded.
+    /// data, with its own settings folder; message boxes are answered Yes and recorded.
     /// </summary>
     internal static class FlrTestEnv
     {
@@ -41,6 +41,7 @@ namespace Security.Tests.FileRestore
                 File.Copy(file, target);
             }
             SBackupServer.Load(Path.Combine(DataDir, "BackupServer.xml"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", DataDir);
 
             CStartupParams startup = CCommandLine.Parse(args);
             startup.LogArgs();
