@@ -2,7 +2,8 @@
 // networks, its restore sessions and the helper appliance that mounts a restore point). It reads
 // one XML data file: the path in the environment variable CYLENO_BACKUP_SERVER_DATA, else
 // BackupServer.xml beside this assembly. A restore point "mounts" by exposing the folder its
-// Folder attribute names; restore to original copies files into the VM's OriginalFolder.
+// Folder attribute names; its guest OS takes only the account its GuestUser and GuestPassword
+// attributes name; restore to original copies files into the VM's OriginalFolder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,7 +22,7 @@ namespace Cyleno.Backup.ServerStub
     public class StubPoint
     {
         public Guid Id; public DateTime CreationTime; public string Folder; public bool IsSanSnapshot;
-        public bool NeedsCredentials; public StubVm Vm;
+        public bool NeedsCredentials; public string GuestUser; public string GuestPassword; public StubVm Vm;
     }
 
     public class StubVm
@@ -117,7 +118,8 @@ namespace Cyleno.Backup.ServerStub
                         {
                             Id = (Guid)p.Attribute("Id"), CreationTime = (DateTime)p.Attribute("CreationTime"),
                             Folder = Path.Combine(dir, (string)p.Attribute("Folder")), IsSanSnapshot = (bool?)p.Attribute("SanSnapshot") ?? false,
-                            NeedsCredentials = (bool?)p.Attribute("NeedsCredentials") ?? false, Vm = vm
+                            NeedsCredentials = (bool?)p.Attribute("NeedsCredentials") ?? false, Vm = vm,
+                            GuestUser = (string)p.Attribute("GuestUser"), GuestPassword = (string)p.Attribute("GuestPassword")
                         }).OrderBy(p => p.CreationTime).ToList();
                         backup.Vms.Add(vm);
                     }
@@ -170,6 +172,12 @@ namespace Cyleno.Backup.ServerStub
             }
             session.AddLog("Success", "Restore point mounted");
             return session.Point.Folder;
+        }
+
+        /// <summary>Logs on to the guest OS of the mounted point: true for the account its data names.</summary>
+        public static bool LogonGuest(StubSession session, string user, string password)
+        {
+            return user == session.Point.GuestUser && password == session.Point.GuestPassword;
         }
 
         /// <summary>Copies a file or folder of the mounted point back to the VM's original folder.</summary>

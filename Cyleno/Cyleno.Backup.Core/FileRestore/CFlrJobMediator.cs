@@ -293,8 +293,13 @@ namespace Cyleno.Backup.Core.Restore.Linux
             record.AddLog("Warning", "Guest OS credentials are required");
             CDbCredentials creds = new CDbCredentials("root", string.Empty);
             string error = "Specify credentials to access the guest OS of " + record.Point.Vm.Name;
-            if (_mediator.CredsResolver == null || !_mediator.CredsResolver.Request(ref creds, ref error))
-                throw new OperationCanceledException("Guest OS credentials were not provided.");
+            do
+            {
+                if (_mediator.CredsResolver == null || !_mediator.CredsResolver.Request(ref creds, ref error))
+                    throw new OperationCanceledException("Guest OS credentials were not provided.");
+                error = "Logon to the guest OS of " + record.Point.Vm.Name + " failed: unknown user name or bad password.";
+            }
+            while (!SBackupServer.LogonGuest(record, creds.UserName, creds.Password));
             record.AddLog("Success", "Guest OS credentials accepted for " + creds.UserName);
         }
 

@@ -104,21 +104,35 @@ namespace Security.Tests.FileRestore
         }
 
         [Fact]
-        public void GuestNeedsCredentials_Cancel_EndsRestoreWithError()
+        public void GuestNeedsCredentials_EmptyRefusedWithError_GuestAccountMountsPoint()
         {
             using (var wizard = StartWithPoint(Backup1, Db01, "33333333-0000-0000-0000-000000000004"))
             {
-                bool asked = false;
-                WhenOpen<GuestVssCredentialsForm>(form =>
+                string error = null;
+                string[] root = null;
+                WhenOpen<GuestVssCredentialsForm>(first =>
                 {
-                    asked = true;
-                    form.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                    Field<System.Windows.Forms.TextBox>(first, "_user").Text = string.Empty;
+                    first.DialogResult = System.Windows.Forms.DialogResult.OK;
+                    WhenOpen<GuestVssCredentialsForm>(second =>
+                    {
+                        error = Field<System.Windows.Forms.Label>(second, "_error").Text;
+                        Field<System.Windows.Forms.TextBox>(second, "_password").Text = "Db01-Passw0rd";
+                        Field<System.Windows.Forms.TextBox>(second, "_user").Text = "root";
+                        second.DialogResult = System.Windows.Forms.DialogResult.OK;
+                    });
+                });
+                WhenOpen<FileManagerForm>(fm =>
+                {
+                    root = Entries(fm).ToArray();
+                    fm.Close();
                 });
                 var log = RunToLog(wizard);
 
-                Assert.True(asked);
-                Assert.Equal("Guest OS credentials were not provided.", Informer.LastMessage);
-                Assert.EndsWith("Session ended: Failed", log.Last());
+                Assert.Equal("Logon to the guest OS of db01 failed: unknown user name or bad password.", error);
+                Assert.Equal(new[] { "etc" }, root);
+                Assert.Contains(log, l => l.Contains("Guest OS credentials accepted for root"));
+                Assert.EndsWith("Session ended: Success", log.Last());
             }
         }
 
