@@ -120,6 +120,8 @@ namespace Cyleno.Backup.Core.Restore.Linux
         private readonly ManualResetEvent _finishEnabled = new ManualResetEvent(false);
         private readonly ManualResetEvent _stopped = new ManualResetEvent(false);
         private CFlrCompletedEventArgs _completed;
+        private readonly object _sync = new object();
+        private bool _disposed;
 
         private CFlrJobMediator(CLinuxFlrSpec spec, IFlrCredentailsResolver credsResolver)
         {
@@ -181,30 +183,43 @@ namespace Cyleno.Backup.Core.Restore.Linux
             _initDoneOrCompleted.Set();
         }
 
+        /// <summary>A report after Dispose (the worker can report once more) finds the UI side gone and is dropped.</summary>
         public void OnFLRCompleted(CFlrCompletedEventArgs e)
         {
-            _completed = e;
-            try
+            lock (_sync)
             {
-                FlrCompletedEvent?.Invoke(e);
-            }
-            finally
-            {
-                _initDoneOrCompleted.Set();
-                _stopped.Set();
+                if (_disposed)
+                    return;
+                _completed = e;
+                try
+                {
+                    FlrCompletedEvent?.Invoke(e);
+                }
+                finally
+                {
+                    _initDoneOrCompleted.Set();
+                    _stopped.Set();
+                }
             }
         }
 
-        /// <summary>Releases a worker still waiting for the UI and waits until it has stopped.</summary>
+        /// <summary>
+        /// Releases a worker still waiting for the UI, waits until it has stopped and closes the
+        /// events once no completion is under way.
+        /// </summary>
         public void Dispose()
         {
             _initEnabled.Set();
             _finishEnabled.Set();
             _stopped.WaitOne();
-            _initEnabled.Close();
-            _initDoneOrCompleted.Close();
-            _finishEnabled.Close();
-            _stopped.Close();
+            lock (_sync)
+            {
+                _disposed = true;
+                _initEnabled.Close();
+                _initDoneOrCompleted.Close();
+                _finishEnabled.Close();
+                _stopped.Close();
+            }
         }
     }
 
