@@ -104,6 +104,25 @@ namespace Security.Tests.FileRestore
         }
 
         [Fact]
+        public void GuestNeedsCredentials_Cancel_EndsRestoreWithError()
+        {
+            using (var wizard = StartWithPoint(Backup1, Db01, "33333333-0000-0000-0000-000000000004"))
+            {
+                bool asked = false;
+                WhenOpen<GuestVssCredentialsForm>(form =>
+                {
+                    asked = true;
+                    form.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                });
+                var log = RunToLog(wizard);
+
+                Assert.True(asked);
+                Assert.Equal("Guest OS credentials were not provided.", Informer.LastMessage);
+                Assert.EndsWith("Session ended: Failed", log.Last());
+            }
+        }
+
+        [Fact]
         public void GuestNeedsCredentials_EmptyRefusedWithError_GuestAccountMountsPoint()
         {
             using (var wizard = StartWithPoint(Backup1, Db01, "33333333-0000-0000-0000-000000000004"))
