@@ -123,6 +123,39 @@ namespace Security.Tests.FileRestore
         }
 
         [Fact]
+        public void GuestNeedsCredentials_EmptyRefusedWithError_GuestAccountMountsPoint()
+        {
+            using (var wizard = StartWithPoint(Backup1, Db01, "33333333-0000-0000-0000-000000000004"))
+            {
+                string error = null;
+                string[] root = null;
+                WhenOpen<GuestVssCredentialsForm>(first =>
+                {
+                    Field<System.Windows.Forms.TextBox>(first, "_user").Text = string.Empty;
+                    first.DialogResult = System.Windows.Forms.DialogResult.OK;
+                    WhenOpen<GuestVssCredentialsForm>(second =>
+                    {
+                        error = Field<System.Windows.Forms.Label>(second, "_error").Text;
+                        Field<System.Windows.Forms.TextBox>(second, "_password").Text = "Db01-Passw0rd";
+                        Field<System.Windows.Forms.TextBox>(second, "_user").Text = "root";
+                        second.DialogResult = System.Windows.Forms.DialogResult.OK;
+                    });
+                });
+                WhenOpen<FileManagerForm>(fm =>
+                {
+                    root = Entries(fm).ToArray();
+                    fm.Close();
+                });
+                var log = RunToLog(wizard);
+
+                Assert.Equal("Logon to the guest OS of db01 failed: unknown user name or bad password.", error);
+                Assert.Equal(new[] { "etc" }, root);
+                Assert.Contains(log, l => l.Contains("Guest OS credentials accepted for root"));
+                Assert.EndsWith("Session ended: Success", log.Last());
+            }
+        }
+
+        [Fact]
         public void MissingPointFolder_ShowsErrorThroughCatcher_SessionFails()
         {
             using (var wizard = StartWithPoint(Backup1, Db01, "33333333-0000-0000-0000-000000000003"))
