@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Cyleno.Backup.Common;
+using Cyleno.Backup.Core.Restore.Linux;
 using Cyleno.Backup.FileRestore;
 using Cyleno.Backup.UI;
 using Cyleno.Backup.UI.Common.Sessions;
@@ -81,6 +83,30 @@ namespace Security.Tests.FileRestore
                 Program.RestoreAfterFinish(wizard, Field<LinFlrController>(wizard, "_controller"));
 
                 Assert.Contains("listen 80;", File.ReadAllText(Path.Combine(DataDir, "BackupServerData/vms/web01/etc/nginx.conf")));
+            }
+        }
+
+        [Fact]
+        public void FlrInit_WaitingFormHasItsHandleBeforeWorkerGoes()
+        {
+            using (var mediator = CFlrJobMediator.CreateWithCredsResolver(null, null))
+            {
+                bool throughInvoke = false;
+                var worker = new Thread(() =>
+                {
+                    mediator.WaitForInitEnabled();
+                    var handler = Field<CFlrJobMediator.FlrProgressHandler>(mediator, "FlrProgressEvent").GetInvocationList().Single().Target;
+                    var form = Field<WaitingForm>(handler, "_waitForm");
+                    throughInvoke = form.IsHandleCreated && form.InvokeRequired;
+                    mediator.OnFLRInitProgress("Restore point mounted");
+                    mediator.OnFLRInitDone(new CFLRReadyEventArgs());
+                    mediator.WaitForFinishEnabled();
+                    mediator.OnFLRCompleted(CFlrCompletedEventArgs.Create4Success());
+                });
+                worker.Start();
+                MountLogPage.DoFlrInit(mediator);
+
+                Assert.True(throughInvoke);
             }
         }
 

@@ -292,6 +292,8 @@ namespace Cyleno.Backup.UI
                 using (var waitForm = new WaitingForm())
                 using (new CFlrInitEventHandler(waitForm, flrMediator))
                 {
+                    // The handle is made on this thread before the worker goes, so its events reach the form through Invoke.
+                    _ = waitForm.Handle;
                     flrMediator.EnableInit();
                     waitForm.ShowDialogUntil(() => flrMediator.IsInitFinished);
                 }
