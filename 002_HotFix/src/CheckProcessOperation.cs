@@ -58,7 +58,7 @@ namespace HotFix
             // unanswered prompt ends the installation.
             DialogResult result=DialogResult.Cancel;
             ProgressEvent pe=new ProgressEvent(0, 0, MessageRetryCancel, ProgressEvent.ProgressEventFlags.RequestConfirmation);
-            pe.MBCustomButtons=MessageBoxButtons.OK;
+            pe.MBCustomButtons=MessageBoxButtons.RetryCancel;
             pe.MBCustomIcon=MessageBoxIcon.Exclamation;
             status(pe);
 

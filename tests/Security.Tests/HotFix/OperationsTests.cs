@@ -152,6 +152,7 @@ namespace Security.Tests.HotFix
 
                 op.Backup();
                 Assert.True(Sent(Flags.RequestConfirmation, "processes are active"));
+                Assert.Equal(MessageBoxButtons.RetryCancel, _events.First(e => (e.Flags & Flags.RequestConfirmation) != 0).MBCustomButtons);
                 Assert.True(Sent(Flags.Quit));
             }
             finally
