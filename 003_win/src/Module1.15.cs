@@ -133,14 +133,14 @@ internal partial class Module1 {
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool IsNotContentIndexed(global::util.CFileAttributes* self) {
-        // Bit 12 (value 4096) is the not-content-indexed flag.
-        return ((byte)(((uint)(*(int*)self) >> 12) & 1)) != 0;
+        // Bit 13 (value 8192) is the not-content-indexed flag.
+        return ((byte)(((uint)(*(int*)self) >> 13) & 1)) != 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool IsOffline(global::util.CFileAttributes* self) {
-        // Bit 13 (value 8192) is the offline flag.
-        return ((byte)(((uint)(*(int*)self) >> 13) & 1)) != 0;
+        // Bit 12 (value 4096) is the offline flag.
+        return ((byte)(((uint)(*(int*)self) >> 12) & 1)) != 0;
     }
 
     /// <summary>
@@ -893,9 +893,9 @@ internal partial class Module1 {
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool IsSameVolume(global::Native.GmValue* path, global::Native.GmValue* bootVolume) {
-        // This returns the result of WideStringNotEqual directly, so true means the two strings
-        // differ.
-        return global::Module1.WideStringNotEqual(path, bootVolume);
+        // This returns the negated result of WideStringNotEqual, so true means the two strings
+        // are equal.
+        return !global::Module1.WideStringNotEqual(path, bootVolume);
     }
 
     internal unsafe static global::Native.GmValue* GetPathValue(global::Native.GmPointerHolder* self) {
