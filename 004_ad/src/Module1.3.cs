@@ -774,7 +774,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool KeySetIdNotEquals(crypto.CKeySetId* self, crypto.CKeySetId* comperand)
     {
-        return !aibt(((crypto.SRawKeySetId*)(self)), ((crypto.SRawKeySetId*)(comperand)));
+        return !aibs(((crypto.SRawKeySetId*)(self)), ((crypto.SRawKeySetId*)(comperand)));
     }
 
     internal static unsafe crypto.SRawKeySetId* AsRawKeySetId(crypto.CKeySetId* self)
@@ -829,7 +829,7 @@ internal partial class Module1
         }
 
         // The id comparison runs only once both sides are known to be non-null.
-        return aibs(((crypto.SRawKeySetId*)(_Left)), ((crypto.SRawKeySetId*)(_Right)));
+        return aibt(((crypto.SRawKeySetId*)(_Left)), ((crypto.SRawKeySetId*)(_Right)));
     }
 
     internal static unsafe boost.detail.sp_any_pointer* AssignFromBhi(boost.detail.sp_any_pointer* self, boost.BhiPtr* _Other)
@@ -1460,7 +1460,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool RawKeySetIdEquals(crypto.SRawKeySetId* self, crypto.SRawKeySetId* comperand)
     {
-        return aibt(self, comperand);
+        return aibs(self, comperand);
     }
 
     internal static unsafe sbyte* GetControlBlockPointer(std.ControlBlock* self)
