@@ -41,7 +41,7 @@ namespace Cyleno.EndPoint.DriverSetup
                if (SetupDiCreateDeviceInfo(deviceInfoSet, className.ToString(), ref classGuid, null, IntPtr.Zero, DICD_GENERATE_ID, ref deviceInfoData))
                {
                   // Add device instance's HWID as a required device property
-                  if (SetupDiSetDeviceRegistryProperty(deviceInfoSet, ref deviceInfoData, SPDRP_HARDWAREID, hwid, hwid.Length))
+                  if (SetupDiSetDeviceRegistryProperty(deviceInfoSet, ref deviceInfoData, SPDRP_HARDWAREID, hwid + "\0", hwid.Length + 2))
                   {
                      // The device must be registered before UpdateDriverForPlugAndPlayDevices can
                      // find it by hardware ID.
@@ -229,13 +229,14 @@ namespace Cyleno.EndPoint.DriverSetup
             drvData.cbSize = Marshal.SizeOf(typeof(SP_DRVINFO_DATA));
             for (int driverIndex = 0; SetupDiEnumDriverInfo(Devs, ref DevInfoData, SPDIT_COMPATDRIVER, driverIndex, ref drvData); ++driverIndex)
             {
-               // The detail struct is passed as a fixed 4096 byte size. The call's result decides
-               // whether an INF name is recorded.
-               int size = 4096;
+               // The detail struct is passed with its marshalled size. The fixed part, holding the
+               // INF name, is filled even when only the hardware IDs do not fit.
+               int size = Marshal.SizeOf(typeof(SP_DRVINFO_DETAIL_DATA));
                SP_DRVINFO_DETAIL_DATA drvDetail = new SP_DRVINFO_DETAIL_DATA();
                drvDetail.cbSize = Marshal.SizeOf(typeof(SP_DRVINFO_DETAIL_DATA));
                int requiredSize = 0;
-               if (SetupDiGetDriverInfoDetail(Devs, ref DevInfoData, ref drvData, ref drvDetail, size, ref requiredSize))
+               if (SetupDiGetDriverInfoDetail(Devs, ref DevInfoData, ref drvData, ref drvDetail, size, ref requiredSize) ||
+                   ERROR_INSUFFICIENT_BUFFER == Marshal.GetLastWin32Error())
                {
                   string inf = drvDetail.InfFileName;
                   // Only the file name is kept, such as oem5.inf, because SetupUninstallOEMInf
@@ -305,8 +306,8 @@ namespace Cyleno.EndPoint.DriverSetup
       /// <summary>
       /// Reads a REG_MULTI_SZ device property into a string array. It returns null when the
       /// property is missing, has another data type, or fails with any error other than an
-      /// insufficient buffer. The buffer is 4096 + 2 bytes, which leaves room for the final double
-      /// NUL.
+      /// insufficient buffer. The buffer starts at 4096 + 2 bytes and grows to the required size
+      /// when that is too small.
       /// </summary>
       private string[] GetDevMultiSz(IntPtr Devs, ref SP_DEVINFO_DATA DevInfo, Int32 Prop)
       {
@@ -333,12 +334,15 @@ namespace Cyleno.EndPoint.DriverSetup
             {
                return null;
             }
+
+            BufSize = RequiredSize;
+            Buf = new Byte[BufSize];
          }
 
          string str = GetStringFromBytes(Buf);
          // The list ends with an empty string. For example, the UTF-16 text "A\0B\0\0" is cut
          // before the double NUL and split into ["A", "B"].
-         int idx = str.IndexOf("\0\0");
+         int idx = str.IndexOf("\0\0", StringComparison.Ordinal);
          str = str.Substring(0, idx);
 
          string[] Array = str.Split(new char[] { '\0' });
