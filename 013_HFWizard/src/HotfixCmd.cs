@@ -192,6 +192,7 @@ namespace HFWizard
          catch (Exception exc)
          {
             ErrorMessage(exc.Message);
+            bRes = false;
          }
 
          return bRes;
@@ -249,12 +250,6 @@ namespace HFWizard
             }
             // give some time to breath - before we terminate/show message/terminal dlg
             System.Threading.Thread.Sleep(10);
-            // Checked after the other flags so that info, error and deferred text carried by the
-            // same event are handled before the install is cancelled.
-            if (TestFlag(HotFix.ProgressEvent.ProgressEventFlags.Abort, evt.Flags))
-            {
-               throw new OperationCanceledException();
-            }
             if (TestFlag(HotFix.ProgressEvent.ProgressEventFlags.DferrdMsg, evt.Flags))
             {
                if (null == DefferedMessages)
@@ -276,6 +271,12 @@ namespace HFWizard
                {
                   Program._mSettings.Properties.Add("pefRebootRequired", true.ToString());
                }
+            }
+            // Checked after the other flags so that info, error and deferred text carried by the
+            // same event are handled before the install is cancelled.
+            if (TestFlag(HotFix.ProgressEvent.ProgressEventFlags.Abort, evt.Flags))
+            {
+               throw new OperationCanceledException();
             }
          }
       }
