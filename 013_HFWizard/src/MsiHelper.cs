@@ -101,6 +101,7 @@ namespace HFWizard
                 StringBuilder strSB = new StringBuilder(iStatus);
                 strSB.EnsureCapacity(iStatus);
                 UInt32 errCode = MsiGetProductInfoW(strProductCode, strProperty, strSB, ref iStatus);
+                bRetry = false;
                 switch (errCode)
                 {
                     case (uint)WINERROR.ERROR_SUCCESS:
