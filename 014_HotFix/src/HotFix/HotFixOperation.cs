@@ -39,7 +39,7 @@ namespace HotFix
         /// <summary>
         /// P/Invokes GetVersionEx.
         /// </summary>
-        [DllImport("kernel32.dll", EntryPoint = "GetVersionEx")]
+        [DllImport("kernel32.dll", EntryPoint = "GetVersionEx", CharSet = CharSet.Unicode)]
         [return: MarshalAs(UnmanagedType.Bool)]
         static extern bool GetVersionEx(ref OSVERSIONINFOEX osVersionInfo);
 
@@ -86,7 +86,7 @@ namespace HotFix
         public static OSVersion GetOSVersion()
         {
             // WinXP is also the result when no branch below matches, e.g. for a major version
-            // other than 5, 6 or 7.
+            // below 5.
             OSVersion enOSVersion = OSVersion.WinXP;
             int nProductType = GetProductType();
 
@@ -124,9 +124,9 @@ namespace HotFix
                     enOSVersion = OSVersion.Greater;
                 }
             }
-            else if (7 == Environment.OSVersion.Version.Major)
+            else if (7 <= Environment.OSVersion.Version.Major)
             {
-                // Every 7.x version maps to Greater, whatever the product type.
+                // Every version with major 7 or above maps to Greater, whatever the product type.
                 enOSVersion = OSVersion.Greater;
             }
 
