@@ -616,6 +616,11 @@ namespace HotFix
 
         public static Assembly LoadFromAndCheckSign(string strAssembly)
         {
+            if (!IsCylenoSignatureExistsAndCorrect(strAssembly))
+            {
+                throw new BadImageFormatException(string.Format(Resources.IDS_BAD_FORMAT.ToString(), Path.GetFileName(strAssembly)));
+            }
+
             var asm = Assembly.LoadFrom(strAssembly);
             CheckAssembly(ref asm, true);
             return asm;
@@ -630,6 +635,11 @@ namespace HotFix
 
         public static Assembly LoadFileAndCheckSign(string strAssembly)
         {
+            if (!IsSignatureExistsAndCorrect(strAssembly))
+            {
+                throw new BadImageFormatException(string.Format(Resources.IDS_BAD_FORMAT.ToString(), Path.GetFileName(strAssembly)));
+            }
+
             var asm = Assembly.LoadFile(strAssembly);
             CheckAssembly(ref asm);
             return asm;
