@@ -117,8 +117,16 @@ namespace HotFix
                 {
                     // Modules[0] is the main module, so this is the full path of the running
                     // executable; reading it can throw for processes this one cannot open, and
-                    // that ends the whole search.
-                    string filePath = p.Modules[0].FileName;
+                    // such processes are skipped.
+                    string filePath;
+                    try
+                    {
+                        filePath = p.Modules[0].FileName;
+                    }
+                    catch (Exception)
+                    {
+                        continue;
+                    }
                     if (string.Compare(filePath, processPath, true) == 0)
                     {
                        ret.Add(p);
