@@ -74,19 +74,19 @@ namespace PackageOperation
                         break;
                     case WINERROR.ERROR_UNKNOWN_PRODUCT: // Product not found - skip
                         break;
-                    // The API has written the needed transform-buffer size into
-                    // transformedBufferCharCount; the index is left unchanged so the same patch is
-                    // queried again with a larger buffer.
+                    // The API has written the needed transform-buffer size, without the terminating
+                    // null, into transformedBufferCharCount; the index is left unchanged so the same
+                    // patch is queried again with a larger buffer.
                     case WINERROR.ERROR_MORE_DATA:
                         bBufferTooSmall = true;                        
+                        ++transformedBufferCharCount;
+                        res = (UInt32)WINERROR.ERROR_SUCCESS; // keep looping to retry
                         break;
                     case WINERROR.ERROR_NO_MORE_ITEMS: // No more items - break
                         break;
                     case WINERROR.ERROR_BAD_CONFIGURATION:
-                        // A bad configuration still ends the loop, but the code becomes
-                        // ERROR_SUCCESS, so the do-while runs again at the next index instead of
-                        // stopping.
-                        res = (UInt32)WINERROR.ERROR_SUCCESS; // fix return code
+                        // A bad configuration ends the loop; the code stays non-success, so the
+                        // do-while stops.
                         break; 
                     default:
                         break;

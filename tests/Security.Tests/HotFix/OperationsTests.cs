@@ -286,7 +286,9 @@ namespace Security.Tests.HotFix
         {
             string script = PackageScript();
             File.WriteAllText(Path_("products"), Product + "||VersionString=1.0\n");
-            File.WriteAllText(Path_("patches"), Product + "|" + Patch + "|\n");
+            // The first patch's transform list is longer than the enumeration's default buffer.
+            File.WriteAllText(Path_("patches"), Product + "|{0C3D0000-1111-4A1B-9C8D-7E6F5A4B3C2D}|" + new string('t', 600) + "\n" +
+                Product + "|" + Patch + "|\n");
             try
             {
                 var op = Op("PackageOperation", "PackageOperation.dll", script, "0", ((int)HFUtil.OSVersion.LAST_OS_VERSION).ToString(), "Update 1", Patch, Product);
