@@ -60,7 +60,7 @@ namespace HotFix
          using (RegistryKey subKey = hKey.OpenSubKey(m_regSubKey, true))
          {
             bool isExists = false;
-            string[] allValues = subKey.GetValueNames();
+            string[] allValues = subKey != null ? subKey.GetValueNames() : new string[0];
             // Registry value names are case-insensitive, so the match ignores case.
             foreach (string value in allValues)
                if (0 == String.Compare(value, m_regValue, true))
@@ -120,7 +120,8 @@ namespace HotFix
             // If the value did not exist before deletion there is nothing to restore.
             case RegAction.DeleteValue:
                if (m_oldValue != null)
-                  DoActionSetValue(m_oldValue.ToString());
+                  using (RegistryKey subKey = StringToRegistryKey(m_regHKey).OpenSubKey(m_regSubKey, true))
+                     subKey.SetValue(m_regValue, m_oldValue, m_regType);
                break;
          }
       }
@@ -130,7 +131,7 @@ namespace HotFix
       {
          WriteLine(String.Format("Opening hkey '{0}', subkey '{1}'.", m_regHKey, m_regSubKey));
          RegistryKey hKey = StringToRegistryKey(m_regHKey);
-         using (RegistryKey subKey = hKey.OpenSubKey(m_regSubKey, true))
+         using (RegistryKey subKey = hKey.CreateSubKey(m_regSubKey))
          {
             switch (m_regType)
             {

@@ -133,6 +133,36 @@ namespace Security.Tests.HotFix
         }
 
         [Fact]
+        public void RegistryOperationDeletesAValueAndRollbackRestoresItsKind_SetsAValueUnderANewKey()
+        {
+            string key = @"Software\SecurityTests\" + Guid.NewGuid().ToString("N");
+            using (RegistryKey k = Registry.CurrentUser.CreateSubKey(key))
+            {
+                k.SetValue("Paths", new[] { "a", "b" }, RegistryValueKind.MultiString);
+            }
+            try
+            {
+                var op = Op("RegistryOperation", "RegistryOperation.dll", "DeleteValue", @"HKEY_CURRENT_USER\" + key + @"\Paths", "");
+
+                op.Backup();
+                op.Install();
+                Assert.Null(Registry.CurrentUser.OpenSubKey(key).GetValue("Paths"));
+
+                op.Rollback();
+                Assert.Equal(new[] { "a", "b" }, Registry.CurrentUser.OpenSubKey(key).GetValue("Paths"));
+
+                var underNewKey = Op("RegistryOperation", "RegistryOperation.dll", "SetValue", @"HKEY_CURRENT_USER\" + key + @"\New\Mode", "on", "String");
+                underNewKey.Backup();
+                underNewKey.Install();
+                Assert.Equal("on", Registry.CurrentUser.OpenSubKey(key + @"\New").GetValue("Mode"));
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(key);
+            }
+        }
+
+        [Fact]
         public void KillProcessOperationEndsTheProcess()
         {
             Process p = Process.Start("/usr/bin/sleep", "60");
