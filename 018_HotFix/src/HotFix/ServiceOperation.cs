@@ -226,6 +226,11 @@ namespace HotFix
 
         protected void EnableService()
         {
+            if (m_OldValue == null)
+            {
+                return;
+            }
+
             WriteLine(string.Format("Enabling {0} service...", ServiceName));
             VmServiceHelper.ChangeStartupMode(m_serviceController, Convert.ToUInt32(m_OldValue.ToString()));
             WriteLine("Service has been enabled.");
@@ -478,7 +483,10 @@ namespace HotFix
 
             // At this point service can be either Stopped or Running
             // We need to stop it properly here.
-            TryStopServiceProperly();
+            if (!IsServiceStopped())
+            {
+                TryStopServiceProperly();
+            }
 
             // Wait for service process to stop running.
             // If service is unable to shut down and process is still running we need
