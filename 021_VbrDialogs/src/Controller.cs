@@ -20,6 +20,7 @@ namespace VbrDialogs
             dlg.Size = new System.Drawing.Size(553, 355);
             dlg.Title = "<TBD>Auto Upgrade Components";
             dlg.Description = "<TBD>Auto upgrade components.";
+            dlg.ResumeLayout();
 
             dialogs.Add(dlg);
 
