@@ -108,6 +108,8 @@ namespace VbrDialogs
             dlg.Size = new System.Drawing.Size(553, 355);
             dlg.Title = "Ready to Install";
             dlg.Description = "Click Install to apply the update.";
+
+            dlg.ResumeLayout(false);
             
             return dlg;
         }
