@@ -29,16 +29,16 @@ namespace Cyleno.Backup.FileRestore
         }
 
         /// <summary>
-        /// idx is read before any removal, so Ready and Log, when absent, are inserted just ahead
-        /// of the reason page. From the designer order this leaves Reason, Ready, Log.
+        /// idx is read before any removal, so Ready and Log, when absent, are inserted just after
+        /// the reason page. From the designer order this leaves Reason, Ready, Log.
         /// </summary>
         public void ArrangeForHPSnapshot(WizardPageCollection pageCollection)
         {
             int idx = pageCollection.IndexOf(_wpReason);
             if (!pageCollection.Contains(_wpReadyToApply))
-                pageCollection.Insert(idx, _wpReadyToApply);
+                pageCollection.Insert(idx + 1, _wpReadyToApply);
             if (!pageCollection.Contains(_wpLog))
-                pageCollection.Insert(idx + 1, _wpLog);
+                pageCollection.Insert(idx + 2, _wpLog);
             if (pageCollection.Contains(_wpVirtualMachines))
                 pageCollection.Remove(_wpVirtualMachines);
             if (pageCollection.Contains(_wpRestorePoint))
