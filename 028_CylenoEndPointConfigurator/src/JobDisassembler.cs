@@ -157,11 +157,13 @@ namespace Cyleno.EndPoint.Configurator {
             var lastSessionTime = DateTime.MinValue;
             TimeSpan sumSessionsDuration = new TimeSpan();
             CBackupSession lastSuccessSession = null;
+            int successSessionsCount = 0;
             CBackupSession[] jobSessions = CBackupSession.GetByJob(_job.Id);
             foreach (CBackupSession jobSession in jobSessions) {
                 if (jobSession.State == EBackupSessionState.Success) { // only jobs with Success state
                     // Summarize all session durations for the average calculation
                     sumSessionsDuration += jobSession.EndTime - jobSession.CreationTime;
+                    successSessionsCount++;
                     // Remember the latest session (by session start time config. property), only its size will be used
                     if (jobSession.CreationTime > lastSessionTime) {
                         lastSuccessSession = jobSession;
@@ -169,8 +171,8 @@ namespace Cyleno.EndPoint.Configurator {
                     }
                 }
             }
-            // Assign all-session average job execution time value
-            stat.AverageDuration = TimeSpan.FromMilliseconds(sumSessionsDuration.TotalMilliseconds / Math.Max(1, jobSessions.Length));
+            // Assign success-session average job execution time value
+            stat.AverageDuration = TimeSpan.FromMilliseconds(sumSessionsDuration.TotalMilliseconds / Math.Max(1, successSessionsCount));
             // assign last Success session size
             if (lastSuccessSession != null) {
                 stat.TotalSize = lastSuccessSession.Info.BackupTotalSize;
