@@ -375,9 +375,10 @@ namespace Cyleno.EndPoint.Configurator
                 _scheduleOptions.OptionsDaily.Time = newSchedule.DailyTime.Value;
             }
 
-            // Unlike the other fields, the kind is always overwritten. If no kind is given it
-            // resets to the enum default instead of keeping the old value.
-            _scheduleOptions.OptionsDaily.Kind = newSchedule.DailyKind ?? default(DailyOptions.DailyKinds);
+            if (newSchedule.DailyKind.HasValue)
+            {
+                _scheduleOptions.OptionsDaily.Kind = newSchedule.DailyKind.Value;
+            }
 
             if (newSchedule.DailyDays != null)
             {

@@ -68,6 +68,22 @@ namespace Security.Tests.ConfiguratorJobs
         }
 
         [Fact]
+        public void LoadConfiguration_ScheduleWithoutDailyKind_KeepsTheJobsKind()
+        {
+            string jobInfo = m_machine.JobInfo(m_machine.VolumeFilter("D"), m_machine.LocalTarget("E", "Backups"));
+            string text = File.ReadAllText(jobInfo);
+            File.WriteAllText(jobInfo, text.Replace("<DailyKind>0</DailyKind>", "<DailyKind>1</DailyKind>"));
+            int exitCode;
+            m_machine.Exec(out exitCode, "LoadConfiguration", "Text", "File", jobInfo);
+            File.WriteAllText(jobInfo, text.Replace("<DailyKind>0</DailyKind>", "").Replace("22:30", "21:00"));
+            m_machine.Exec(out exitCode, "LoadConfiguration", "Text", "File", jobInfo);
+
+            XmlElement schedule = SaveJob()["ScheduleInfo"];
+            Assert.Equal("2026-01-01T21:00:00.0000000", schedule["DailyTime"].InnerText);
+            Assert.Equal("1", schedule["DailyKind"].InnerText);
+        }
+
+        [Fact]
         public void EntireComputerToShare_SavedWithProtectedCredentials()
         {
             int exitCode;
