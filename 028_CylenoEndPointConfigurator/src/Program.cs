@@ -17,7 +17,7 @@ namespace Cyleno.EndPoint.Configurator {
             ManualResetEvent stopEvent = new ManualResetEvent(false);
             // Ctrl+C only signals the event. Work stops at the next CheckStopHandle call, not at
             // once.
-            Console.CancelKeyPress += delegate {stopEvent.Set();};
+            Console.CancelKeyPress += delegate(object sender, ConsoleCancelEventArgs e) {e.Cancel = true; stopEvent.Set();};
             return stopEvent;
         }
 
