@@ -117,8 +117,8 @@ namespace VmSetupHelpLib {
 					record.Create( 1 );
 					record.SetString( 0, message );
 					// The MessageBoxButtons and MessageBoxIcon values share the low bits of the
-					// installer message, so the combined flags pass straight through.
-					result = (DialogResult)this.ProcessMessage( Handle, (VmManagedSetupLib.INSTALLMESSAGE)(Int32)msgtype, record.Handle );
+					// installer message and are combined with the user-message type 0x03000000.
+					result = (DialogResult)this.ProcessMessage( Handle, (VmManagedSetupLib.INSTALLMESSAGE)(0x03000000 | (Int32)msgtype), record.Handle );
 				}
 			}
 			catch {}

@@ -166,7 +166,7 @@ namespace Security.Tests.Setup
             Exception error = Assert.Throws<Exception>(() => Load().Collect());
 
             Assert.Equal("Error during getting component state: '1607'.", error.Message);
-            Assert.Contains("MessageBox(0x00000010): Error during getting component state: '1607'. -> 1", Read("msi.log"));
+            Assert.Contains("MessageBox(0x03000010): Error during getting component state: '1607'. -> 1", Read("msi.log"));
         }
 
         [Fact]
