@@ -99,6 +99,10 @@ namespace HotFix
                     // Mono reads the name only now and throws for a process that has exited since
                     // the list was taken: it is no running process.
                 }
+                catch(System.ComponentModel.Win32Exception)
+                {
+                    // The modules of a process this one cannot open can't be read: it is skipped.
+                }
             }
 
             return result;
