@@ -505,12 +505,6 @@ namespace HFWizard
                 HotFixWizard.Next();        //install page
                 HotFixWizard.CancelEnabled = true;
             }            
-            // This throws on the UI thread, inside the Invoke call, and so reaches the worker code
-            // that raised the event.
-            if (TestFlag(HotFix.ProgressEvent.ProgressEventFlags.ForceClose, evt.Flags))
-            {
-                throw new OperationCanceledException();
-            }
             if (TestFlag(HotFix.ProgressEvent.ProgressEventFlags.DefferedMessage, evt.Flags))
             {
                 if (null == DefferedMessages)
@@ -531,6 +525,13 @@ namespace HFWizard
                     Program._mSettings.Properties.Add("pefRebootRequired",
                                                       true.ToString());
                 }
+            }
+            // This throws on the UI thread, inside the Invoke call, and so reaches the worker code
+            // that raised the event. It is checked last, so that deferred text and a reboot carried by
+            // the same event are kept.
+            if (TestFlag(HotFix.ProgressEvent.ProgressEventFlags.ForceClose, evt.Flags))
+            {
+                throw new OperationCanceledException();
             }
         }
         protected bool TestFlag(HotFix.ProgressEvent.ProgressEventFlags flag2test,
@@ -807,6 +808,7 @@ namespace HFWizard
             catch (Exception ex)
             {
                 ErrorMessage(ex.Message);                
+                bRet = false;
             }
 
             return bRet;
