@@ -58,7 +58,7 @@ namespace HotFix
             // unanswered prompt ends the installation.
             DialogResult result=DialogResult.Cancel;
             ProgressEvent pe=new ProgressEvent(0, 0, MessageRetryCancel, ProgressEvent.ProgressEventFlags.RequestConfirmation);
-            pe.MBCustomButtons=MessageBoxButtons.OK;
+            pe.MBCustomButtons=MessageBoxButtons.RetryCancel;
             pe.MBCustomIcon=MessageBoxIcon.Exclamation;
             status(pe);
 
@@ -98,6 +98,10 @@ namespace HotFix
                 {
                     // Mono reads the name only now and throws for a process that has exited since
                     // the list was taken: it is no running process.
+                }
+                catch(System.ComponentModel.Win32Exception)
+                {
+                    // The modules of a process this one cannot open can't be read: it is skipped.
                 }
             }
 

@@ -133,6 +133,36 @@ namespace Security.Tests.HotFix
         }
 
         [Fact]
+        public void RegistryOperationDeletesAValueAndRollbackRestoresItsKind_SetsAValueUnderANewKey()
+        {
+            string key = @"Software\SecurityTests\" + Guid.NewGuid().ToString("N");
+            using (RegistryKey k = Registry.CurrentUser.CreateSubKey(key))
+            {
+                k.SetValue("Paths", new[] { "a", "b" }, RegistryValueKind.MultiString);
+            }
+            try
+            {
+                var op = Op("RegistryOperation", "RegistryOperation.dll", "DeleteValue", @"HKEY_CURRENT_USER\" + key + @"\Paths", "");
+
+                op.Backup();
+                op.Install();
+                Assert.Null(Registry.CurrentUser.OpenSubKey(key).GetValue("Paths"));
+
+                op.Rollback();
+                Assert.Equal(new[] { "a", "b" }, Registry.CurrentUser.OpenSubKey(key).GetValue("Paths"));
+
+                var underNewKey = Op("RegistryOperation", "RegistryOperation.dll", "SetValue", @"HKEY_CURRENT_USER\" + key + @"\New\Mode", "on", "String");
+                underNewKey.Backup();
+                underNewKey.Install();
+                Assert.Equal("on", Registry.CurrentUser.OpenSubKey(key + @"\New").GetValue("Mode"));
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(key);
+            }
+        }
+
+        [Fact]
         public void KillProcessOperationEndsTheProcess()
         {
             Process p = Process.Start("/usr/bin/sleep", "60");
@@ -152,6 +182,7 @@ namespace Security.Tests.HotFix
 
                 op.Backup();
                 Assert.True(Sent(Flags.RequestConfirmation, "processes are active"));
+                Assert.Equal(MessageBoxButtons.RetryCancel, _events.First(e => (e.Flags & Flags.RequestConfirmation) != 0).MBCustomButtons);
                 Assert.True(Sent(Flags.Quit));
             }
             finally
@@ -285,7 +316,9 @@ namespace Security.Tests.HotFix
         {
             string script = PackageScript();
             File.WriteAllText(Path_("products"), Product + "||VersionString=1.0\n");
-            File.WriteAllText(Path_("patches"), Product + "|" + Patch + "|\n");
+            // The first patch's transform list is longer than the enumeration's default buffer.
+            File.WriteAllText(Path_("patches"), Product + "|{0C3D0000-1111-4A1B-9C8D-7E6F5A4B3C2D}|" + new string('t', 600) + "\n" +
+                Product + "|" + Patch + "|\n");
             try
             {
                 var op = Op("PackageOperation", "PackageOperation.dll", script, "0", ((int)HFUtil.OSVersion.LAST_OS_VERSION).ToString(), "Update 1", Patch, Product);
