@@ -280,7 +280,7 @@ namespace HFWizard
                                     FileInfo fi2 = new FileInfo(strFile);
                                     if (String.Equals(fi1.FullName,fi2.FullName, StringComparison.CurrentCultureIgnoreCase))
                                     {
-                                        string msg = String.Format("The '{0}' file is loaded by '{1}'.", fi2.FullName, process.MainModule.FileName).ToString();
+                                        string msg = String.Format("The '{0}' file is loaded by '{1}'.", fi2.FullName, process.MainModule.FileName);
                                         WriteLine(msg);
                                         ret = process.MainModule.FileName;
                                         break;

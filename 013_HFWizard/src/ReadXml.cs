@@ -494,7 +494,7 @@ namespace HFWizard
                                 // with text. For example, parameters "a" and "b" are logged as "a
                                 // b".
                                 String strParameters = parametersList.Aggregate((string a, string b) => a + " " + b);
-                                WriteLine(String.Format("Get operation '{0}' with parameters '{1}'.", strCurrentOperation.ToString(), strParameters).ToString());
+                                WriteLine(String.Format("Get operation '{0}' with parameters '{1}'.", strCurrentOperation.ToString(), strParameters));
                                 // The full parameter list is passed to the operation. Logging the
                                 // joined string is only for diagnostics.
                                 HFOperation = GetOperation(strCurrentOperation, parametersList);

@@ -380,7 +380,7 @@ namespace HotFix
         {
             if (null != status)
             {
-                status(new ProgressEvent(String.Format(global::FileOperation.Properties.Resources.IDS_FMT_FILE_BACKUP, DstFilePath).ToString()));
+                status(new ProgressEvent(String.Format(global::FileOperation.Properties.Resources.IDS_FMT_FILE_BACKUP, DstFilePath)));
             }
             else
             {
@@ -414,7 +414,7 @@ namespace HotFix
         {
             if (null != status) 
             {
-                status(new ProgressEvent(String.Format(global::FileOperation.Properties.Resources.IDS_FMT_FILE_INSTALL, DstFilePath).ToString()));
+                status(new ProgressEvent(String.Format(global::FileOperation.Properties.Resources.IDS_FMT_FILE_INSTALL, DstFilePath)));
             } 
             else 
             {
@@ -454,7 +454,7 @@ namespace HotFix
         {
             if (null != status) 
             {
-                status(new ProgressEvent(String.Format(global::FileOperation.Properties.Resources.IDS_FMT_FILE_CLEANUP, DstFilePath).ToString()));
+                status(new ProgressEvent(String.Format(global::FileOperation.Properties.Resources.IDS_FMT_FILE_CLEANUP, DstFilePath)));
             } 
             else 
             {
@@ -494,7 +494,7 @@ namespace HotFix
         {
             if (null != status) 
             {
-                status(new ProgressEvent(String.Format(global::FileOperation.Properties.Resources.IDS_FMT_FILE_RESTORE, DstFilePath).ToString()));
+                status(new ProgressEvent(String.Format(global::FileOperation.Properties.Resources.IDS_FMT_FILE_RESTORE, DstFilePath)));
             } 
             else 
             {
@@ -623,7 +623,7 @@ namespace HotFix
         {
             if (m_bUseRegAsm)
             {
-                WriteLine(String.Format("Registering assembly {0} (CodeBase={1})...", strFilePath, m_bCodeBase.ToString()).ToString());
+                WriteLine(String.Format("Registering assembly {0} (CodeBase={1})...", strFilePath, m_bCodeBase.ToString()));
                 if (RegisterAssembly(strFilePath))
                 {
                     WriteLine("Assembly has been successfully registered.");
@@ -639,7 +639,7 @@ namespace HotFix
         {
             if (m_bUseRegAsm)
             {
-                WriteLine(String.Format("Unregistering assembly {0}...", strFilePath).ToString());
+                WriteLine(String.Format("Unregistering assembly {0}...", strFilePath));
                 String strText;
                 if (UnRegisterAssembly(strFilePath, out strText))
                 {
@@ -693,7 +693,7 @@ namespace HotFix
                                     // Windows paths are case-insensitive.
                                     if (String.Equals(fileInfo.FullName, dstFileInfo.FullName, StringComparison.CurrentCultureIgnoreCase))
                                     {
-                                        WriteLine(String.Format("The '{0}' file is loaded by '{1}'.", dstFileInfo.FullName, process.MainModule.FileName).ToString());
+                                        WriteLine(String.Format("The '{0}' file is loaded by '{1}'.", dstFileInfo.FullName, process.MainModule.FileName));
                                     }
                                 }
                             }
@@ -731,7 +731,7 @@ namespace HotFix
                     if (IntPtr.Zero == hndl)
                     {
                         WriteLine(String.Format("Failed to load {0} library. Error: {1}.", 
-                            strDll, Marshal.GetLastWin32Error().ToString()).ToString());
+                            strDll, Marshal.GetLastWin32Error().ToString()));
                     }
                     else
                     {
@@ -748,7 +748,7 @@ namespace HotFix
                         if (IntPtr.Zero == addr)
                         {
                             WriteLine(String.Format("Failed to get address of the {0} function. Error: {1}.", 
-                                strFunctionName, Marshal.GetLastWin32Error().ToString()).ToString());
+                                strFunctionName, Marshal.GetLastWin32Error().ToString()));
                         }
                         else
                         {
@@ -756,7 +756,7 @@ namespace HotFix
                             RegisterFunction func = (RegisterFunction)Marshal.GetDelegateForFunctionPointer(addr, typeof(RegisterFunction));
                             // Call function
                             uint nResult = func();
-                            WriteLine(String.Format("Function {1} result: {0}.", nResult.ToString(), strFunctionName).ToString());
+                            WriteLine(String.Format("Function {1} result: {0}.", nResult.ToString(), strFunctionName));
 
                             func = null;
                         }
@@ -765,14 +765,14 @@ namespace HotFix
                         // Unload library
                         if (!FreeLibrary(hndl))
                         {
-                            WriteLine(String.Format("Failed to unload library. Error: {0}.", Marshal.GetLastWin32Error().ToString()).ToString());
+                            WriteLine(String.Format("Failed to unload library. Error: {0}.", Marshal.GetLastWin32Error().ToString()));
                         }
                         hndl = IntPtr.Zero;
                     }
                 }
                 catch (Exception ex)
                 {
-                    WriteLine(String.Format("An exception occurred. {0}.", ex.Message).ToString());
+                    WriteLine(String.Format("An exception occurred. {0}.", ex.Message));
                 }
             }
         }

@@ -618,7 +618,7 @@ namespace HotFix
         {
             if (!IsCylenoSignatureExistsAndCorrect(strAssembly))
             {
-                throw new BadImageFormatException(string.Format(Resources.IDS_BAD_FORMAT.ToString(), Path.GetFileName(strAssembly)));
+                throw new BadImageFormatException(string.Format(Resources.IDS_BAD_FORMAT, Path.GetFileName(strAssembly)));
             }
 
             var asm = Assembly.LoadFrom(strAssembly);
@@ -637,7 +637,7 @@ namespace HotFix
         {
             if (!IsSignatureExistsAndCorrect(strAssembly))
             {
-                throw new BadImageFormatException(string.Format(Resources.IDS_BAD_FORMAT.ToString(), Path.GetFileName(strAssembly)));
+                throw new BadImageFormatException(string.Format(Resources.IDS_BAD_FORMAT, Path.GetFileName(strAssembly)));
             }
 
             var asm = Assembly.LoadFile(strAssembly);
@@ -651,7 +651,7 @@ namespace HotFix
             var path = new Uri(uri.Path).LocalPath;
 
             var sb = new StringBuilder();
-            sb.AppendFormat(Resources.IDS_BAD_FORMAT.ToString(), Path.GetFileName(path));
+            sb.AppendFormat(Resources.IDS_BAD_FORMAT, Path.GetFileName(path));
 
             if (bCheckPublicKey)
             {

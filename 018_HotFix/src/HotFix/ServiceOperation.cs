@@ -158,7 +158,7 @@ namespace HotFix
             WriteLine("Starting '" + ServiceName + "' service...");
             if (status != null)
             {
-                status(new ProgressEvent(string.Format(global::ServiceOperation.Properties.Resources.IDS_FMT_SVC_START, ServiceName).ToString()));
+                status(new ProgressEvent(string.Format(global::ServiceOperation.Properties.Resources.IDS_FMT_SVC_START, ServiceName)));
             }
 
             WaitForStableStatus();
@@ -166,7 +166,7 @@ namespace HotFix
 
             if (ServiceControllerStatus.Running == m_initialstatus)
             {
-                WriteLine(string.Format("Starting {0} service.", ServiceName).ToString());
+                WriteLine(string.Format("Starting {0} service.", ServiceName));
                 try
                 {
                     m_serviceController.Start();
@@ -190,7 +190,7 @@ namespace HotFix
             }
             catch (Exception e)
             {
-                WriteLine(string.Format("Failed to start {0} service.", ServiceName).ToString());
+                WriteLine(string.Format("Failed to start {0} service.", ServiceName));
                 WriteLine(e.ToString());
                 bRes = false;
             }
@@ -206,7 +206,7 @@ namespace HotFix
                     Thread newTask = new Thread(new ThreadStart(StepProgressBar));
                     newTask.Start();
 
-                    status(new ProgressEvent(string.Format(global::ServiceOperation.Properties.Resources.IDS_FMT_SERVICE_WAIT, ServiceName).ToString()));
+                    status(new ProgressEvent(string.Format(global::ServiceOperation.Properties.Resources.IDS_FMT_SERVICE_WAIT, ServiceName)));
                     Thread.Sleep(m_nDelayAfterStart * 1000);
 
                     m_waitInterval = false;
