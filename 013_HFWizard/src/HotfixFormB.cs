@@ -527,8 +527,8 @@ namespace HFWizard
                 }
             }
             // This throws on the UI thread, inside the Invoke call, and so reaches the worker code
-            // that raised the event. It is checked last, so that deferred text and a reboot carried by
-            // the same event are kept.
+            // that raised the event. It is checked last, so that deferred text and a reboot
+            // carried by the same event are kept.
             if (TestFlag(HotFix.ProgressEvent.ProgressEventFlags.ForceClose, evt.Flags))
             {
                 throw new OperationCanceledException();
