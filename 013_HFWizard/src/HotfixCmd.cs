@@ -250,7 +250,7 @@ namespace HFWizard
             }
             // give some time to breath - before we terminate/show message/terminal dlg
             System.Threading.Thread.Sleep(10);
-            if (TestFlag(HotFix.ProgressEvent.ProgressEventFlags.DferrdMsg, evt.Flags))
+            if (TestFlag(HotFix.ProgressEvent.ProgressEventFlags.DefferedMessage, evt.Flags))
             {
                if (null == DefferedMessages)
                {

@@ -434,7 +434,6 @@ namespace HotFix
             SetCustomMessageBoxStrings = pefMBCustom,
             RequestConfirmation = pefMBCustom,
             DefferedMessage     = pefDefferedMsg,
-            DferrdMsg           = pefDefferedMsg,
             ShowDeffered        = pefDefferedMsg,
             OsUpdatePackageDeferredMessage = pefDefferedMsg
         }
