@@ -47,7 +47,9 @@ namespace HFWizard
         private InstallHotFixClass _hf = null;
         protected bool _bSuccess = false;
 
-        private float _scale = 0f;
+        private bool _bWaitingForWorker = false;
+
+        private float _scale = 1f;
         
         protected DialogManager _dialogs = null;
 
@@ -117,7 +119,11 @@ namespace HFWizard
                                MessageBoxIcon.Error);
             }
 
-            CloseForm();
+            // A close that is waiting for the worker goes on by itself once this returns.
+            if (!_bWaitingForWorker)
+            {
+                CloseForm();
+            }
         }
         #endregion
 
@@ -487,8 +493,9 @@ namespace HFWizard
             if (TestFlag(HotFix.ProgressEvent.ProgressEventFlags.ErrorMessage, evt.Flags))
             {
                 ErrorMessage(evt.ProgressText);
-                // An error message closes the form, and FormClosing then waits for the worker.
-                Close();
+                // An error message closes the form once this event has returned to the worker,
+                // and FormClosing then waits for the worker.
+                BeginInvoke(new MethodInvoker(Close));
             }
             if (TestFlag(HotFix.ProgressEvent.ProgressEventFlags.MessageBox, evt.Flags))
             {
@@ -540,23 +547,31 @@ namespace HFWizard
             return (HotFix.ProgressEvent.ProgressEventFlags.None != (flag2test & allflags));
         }
         /// <summary>
-        /// Waits up to 30 seconds, in 1 second polls, for the worker. If it is still busy, the user
+        /// Waits up to 30 seconds, in 0.1 second polls, for the worker. If it is still busy, the user
         /// is asked whether to close anyway, with No as the default.
         /// </summary>
         private void HotfixForm_FormClosing(object sender,
                                             FormClosingEventArgs e)
         {
             //wait for completion. max 30 sec
-            int wait = 30;
+            int wait = 300;
+            // A disabled form takes no second close while it waits.
+            Enabled = false;
+            _bWaitingForWorker = true;
             while ((wait > 0) && (_worker.IsBusy))
             {
-                Thread.Sleep(1000);
+                // The worker's events and its completion run on this thread, so they are handled
+                // while waiting.
+                Application.DoEvents();
+                Thread.Sleep(100);
                 wait--;
                 if (!_worker.IsBusy)
                 {
                     break;
                 }
             }
+            _bWaitingForWorker = false;
+            Enabled = true;
             if (_worker.IsBusy)
             {
                 if (DialogResult.Yes != MessageBox.Show(this,

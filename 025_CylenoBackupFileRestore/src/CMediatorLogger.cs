@@ -25,8 +25,7 @@ namespace Cyleno.Backup.FileRestore
         public override ulong SetInProgress(string cookie, DateTime time, string title, params object[] args)
         {
             _mediator.OnFLRInitProgress(title.FormatSafeObjects(args));
-            // Passes the title and the args array as new format args and drops the time value.
-            return base.SetInProgress(cookie, title, new object[]{title, args});
+            return base.SetInProgress(cookie, time, title, args);
         }
     }
 }

@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
+using System.Threading;
 using Microsoft.Win32;
 using HFWizard;
 using Xunit;
@@ -59,31 +61,38 @@ namespace Security.Tests.HFWizard
             File.WriteAllText(Path.Combine(_state, "components"), ProductCode + "|" + ComponentId + "|" + _target + "\n" + extraComponents);
         }
 
-        void WritePackage(string extra = "", string productAttributes = "", string valueName = "Level", string value = "7", string kind = "String")
+        void WritePackage(string extra = "", string productAttributes = "", string valueName = "Level", string value = "7", string kind = "String", string operations = "")
         {
             File.WriteAllText(Path.Combine(_dir, WizardSettings.Default.SettingsXmlFile), $@"<hotfix>
   <extensions>
     <newoperation name=""FileOperation"" assembly=""{Bin}/FileOperation.dll""/>
     <newoperation name=""RegistryOperation"" assembly=""{Bin}/RegistryOperation.dll""/>
+    <newoperation name=""ServiceOperation"" assembly=""{Bin}/ServiceOperation.dll""/>
   </extensions>
   {extra}
   <product ProductCode=""{ProductCode}"" {productAttributes}>
     <component Id=""{ComponentId}"">
       <operation Type=""FileOperation""><parameter>{_dir}/payload/Product.dll</parameter><parameter>{{ComponentKeyPath}}</parameter><parameter>true</parameter></operation>
       <operation Type=""RegistryOperation""><parameter>SetValue</parameter><parameter>HKEY_LOCAL_MACHINE\{RegKey}\{valueName}</parameter><parameter>{value}</parameter><parameter>{kind}</parameter></operation>
+      {operations}
     </component>
   </product>
 </hotfix>");
         }
 
-        int RunWizard(params string[] args)
+        Process StartWizard(params string[] args)
         {
             ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "HFWizard.exe") + "\" " + string.Join(" ", args));
             psi.WorkingDirectory = _dir;
             psi.UseShellExecute = false;
             psi.EnvironmentVariables["WINAPI_STUB_ROOT"] = _state;
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-            using (Process p = Process.Start(psi))
+            return Process.Start(psi);
+        }
+
+        int RunWizard(params string[] args)
+        {
+            using (Process p = StartWizard(args))
             {
                 if (!p.WaitForExit(120000))
                 {
@@ -165,6 +174,35 @@ namespace Security.Tests.HFWizard
         }
 
         [Fact]
+        public void BasicUIClosedDuringTheInstallWaitsForItAndCloses()
+        {
+            InstallProduct();
+            string services = Path.Combine(_state, "services");
+            File.WriteAllText(services, "CylenoHFWizardTestSvc|4|0|2\n");
+            // The service is stopped at backup, and started at commit with a 5 second wait after.
+            WritePackage(operations: @"<operation Type=""ServiceOperation""><parameter>CylenoHFWizardTestSvc</parameter><parameter>5</parameter><parameter>1</parameter></operation>");
+
+            using (Process p = StartWizard())
+            {
+                while (File.ReadAllText(services).Contains("|4|") && !p.HasExited)
+                {
+                    Thread.Sleep(100);
+                }
+                X11.CloseWindow(WizardSettings.Default.FormTitle);
+
+                // The close waits for the install, at most 30 seconds, before it asks.
+                bool exited = p.WaitForExit(25000);
+                if (!exited)
+                {
+                    p.Kill();
+                }
+                Assert.True(exited);
+                Assert.Equal(0, p.ExitCode);
+            }
+            Assert.Equal("new", File.ReadAllText(_target));
+        }
+
+        [Fact]
         public void DialogAssemblyWithoutSignatureStopsTheWizard()
         {
             InstallProduct();
@@ -184,6 +222,81 @@ namespace Security.Tests.HFWizard
             Assert.Equal(ExitFailure, RunWizard("/silent"));
             Assert.Contains(WizardSettings.Default.CylenoLicCheckFailed, LogsOfThisRun());
             Assert.Equal("old", File.ReadAllText(_target));
+        }
+    }
+
+    /// <summary>
+    /// Closes a top-level window on the X display as a window manager's close button does: a
+    /// WM_DELETE_WINDOW message.
+    /// </summary>
+    static class X11
+    {
+        const string Lib = "libX11.so.6";
+        [DllImport(Lib)] static extern IntPtr XOpenDisplay(string name);
+        [DllImport(Lib)] static extern int XCloseDisplay(IntPtr display);
+        [DllImport(Lib)] static extern IntPtr XDefaultRootWindow(IntPtr display);
+        [DllImport(Lib)] static extern int XQueryTree(IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out uint count);
+        [DllImport(Lib)] static extern int XFetchName(IntPtr display, IntPtr window, out IntPtr name);
+        [DllImport(Lib)] static extern int XFree(IntPtr data);
+        [DllImport(Lib)] static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+        [DllImport(Lib)] static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref ClientMessage message);
+        [DllImport(Lib)] static extern int XFlush(IntPtr display);
+
+        // XClientMessageEvent, padded to the size of XEvent.
+        [StructLayout(LayoutKind.Sequential, Size = 192)]
+        struct ClientMessage
+        {
+            public int Type;
+            public IntPtr Serial;
+            public int SendEvent;
+            public IntPtr Display;
+            public IntPtr Window;
+            public IntPtr MessageType;
+            public int Format;
+            public IntPtr Data0, Data1, Data2, Data3, Data4;
+        }
+
+        public static void CloseWindow(string title)
+        {
+            IntPtr display = XOpenDisplay(null);
+            try
+            {
+                IntPtr window = IntPtr.Zero;
+                for (int tries = 0; window == IntPtr.Zero && tries < 100; tries++, Thread.Sleep(100))
+                {
+                    IntPtr root, parent, children;
+                    uint count;
+                    XQueryTree(display, XDefaultRootWindow(display), out root, out parent, out children, out count);
+                    for (int i = 0; i < count; i++)
+                    {
+                        IntPtr child = Marshal.ReadIntPtr(children, i * IntPtr.Size), name;
+                        if (XFetchName(display, child, out name) != 0)
+                        {
+                            if (Marshal.PtrToStringAnsi(name) == title)
+                            {
+                                window = child;
+                            }
+                            XFree(name);
+                        }
+                    }
+                    XFree(children);
+                }
+                Assert.NotEqual(IntPtr.Zero, window);
+                ClientMessage message = new ClientMessage
+                {
+                    Type = 33,  // ClientMessage
+                    Window = window,
+                    MessageType = XInternAtom(display, "WM_PROTOCOLS", false),
+                    Format = 32,
+                    Data0 = XInternAtom(display, "WM_DELETE_WINDOW", false)
+                };
+                XSendEvent(display, window, false, IntPtr.Zero, ref message);
+                XFlush(display);
+            }
+            finally
+            {
+                XCloseDisplay(display);
+            }
         }
     }
 }
