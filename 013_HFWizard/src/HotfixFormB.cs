@@ -47,8 +47,6 @@ namespace HFWizard
         private InstallHotFixClass _hf = null;
         protected bool _bSuccess = false;
 
-        private bool _bWaitingForWorker = false;
-
         private float _scale = 1f;
         
         protected DialogManager _dialogs = null;
@@ -119,8 +117,9 @@ namespace HFWizard
                                MessageBoxIcon.Error);
             }
 
-            // A close that is waiting for the worker goes on by itself once this returns.
-            if (!_bWaitingForWorker)
+            // The form is disabled only while a close waits for the worker, and that close goes on
+            // by itself once this returns.
+            if (Enabled)
             {
                 CloseForm();
             }
@@ -557,7 +556,6 @@ namespace HFWizard
             int wait = 300;
             // A disabled form takes no second close while it waits.
             Enabled = false;
-            _bWaitingForWorker = true;
             while ((wait > 0) && (_worker.IsBusy))
             {
                 // The worker's events and its completion run on this thread, so they are handled
@@ -570,7 +568,6 @@ namespace HFWizard
                     break;
                 }
             }
-            _bWaitingForWorker = false;
             Enabled = true;
             if (_worker.IsBusy)
             {
